@@ -1,6 +1,4 @@
 using System;
-using GongCS;
-using ZXing;
 
 namespace BraveTo
 {

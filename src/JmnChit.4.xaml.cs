@@ -1,5 +1,4 @@
 using CommunityToolkit.Maui.Core;
-using CommunityToolkit.Maui.Views;
 using Lit;
 using System.Collections.Concurrent;
 using Microsoft.Maui.Dispatching;

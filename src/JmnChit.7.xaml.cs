@@ -1,8 +1,5 @@
 #nullable disable
 using Microsoft.Maui.Controls.Internals;
-using BraveTo.ControlForm;
-using BraveTo.Model;
-using ZXing;
 
 namespace BraveTo;
 

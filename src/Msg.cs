@@ -1,6 +1,5 @@
 using Shiny;
 using static Microsoft.Maui.Networking.Connectivity;
-using MA = Android.App.Application;
 
 namespace BraveTo;
 
