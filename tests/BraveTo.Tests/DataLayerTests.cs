@@ -185,13 +185,16 @@ public class DataLayerTests
     [Fact]
     public void AFailedWriteIsReportedToThePage()
     {
-        Application.Current ??= new Application { MainPage = new ContentPage() };   // the alert waits on this page
+        var phone = Phone.Host;
         NewChit(2026, 7, 1, 3, 101, 201, 0, 0, (301, 1, 1000));
         Dfn.gtWriteJmnChit();
         Com.GiJmnChitWrite = 0;
-        Task.Run(Dfn.gtWriteJmnChit).Wait();   // the same chit number again (off the test's context: the alert stays open)
+        int alerts = phone.Alerts.Count;
+        phone.Dispatcher.Run(Dfn.gtWriteJmnChit);   // the same chit number again
 
         Assert.Equal(1, Com.GiJmnChitWrite);
         Assert.StartsWith("수신오류[mdoadr_execute.php]", Com.GsHttpErrMessage);
+        Assert.Equal(Com.GsHttpErrMessage, phone.Alerts[alerts].Message);
+        phone.Alerts[alerts].SetResult(true);
     }
 }

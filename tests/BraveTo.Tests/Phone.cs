@@ -1,0 +1,21 @@
+using BraveTo.Host;
+
+namespace BraveTo.Tests;
+
+// The headless phone, started once per test run; until the app's own start is joined it shows an empty first page.
+public static class Phone
+{
+    sealed class EmptyApp : Application
+    {
+        protected override Window CreateWindow(IActivationState activationState) => new(new ContentPage());
+    }
+
+    static readonly Lazy<HeadlessHost> host = new(() => HeadlessHost.Start(() =>
+    {
+        var builder = MauiApp.CreateBuilder();
+        builder.UseMauiApp<EmptyApp>();
+        return builder.Build();
+    }));
+
+    public static HeadlessHost Host => host.Value;
+}
