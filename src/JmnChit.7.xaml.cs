@@ -5,7 +5,7 @@ namespace BraveTo;
 
 public partial class JmnChit : ContentPage
 {
-private sealed partial class ChitRowTemplate
+internal sealed partial class ChitRowTemplate
 {
 /// <summary>
 /// Builds a new cell on each call, so rows never share views.

@@ -77,10 +77,9 @@ public partial class ScanBarcode : ContentPage
             Dispatcher.Dispatch(() =>
             {
                 {
-                    // Only the first result is used even though Multiple is set. The value and
-                    // format are joined, then reduced by Str.gsGetNumber; an empty outcome keeps
-                    // detecting.
-                    Com.GsScanBarcode = $"{e.Results[0].Value} {e.Results[0].Format}";
+                    // Only the first result is used even though Multiple is set. The value is
+                    // reduced to its digits by Str.gsGetNumber; an empty outcome keeps detecting.
+                    Com.GsScanBarcode = e.Results[0].Value;
                     Com.GsScanBarcode=Str.gsGetNumber(Com.GsScanBarcode, 0);
 
                     if (Com.GsScanBarcode != "")

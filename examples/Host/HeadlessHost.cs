@@ -77,6 +77,35 @@ public sealed class HeadlessHost
     // The page on top: the last modal page, else the window's page.
     public Page TopPage => Window.Navigation.ModalStack.LastOrDefault() ?? Window.Page;
 
+    // What a user does to the page on top, by the view's name.
+    public T View<T>(string name) where T : Element => TopPage.FindByName<T>(name) ?? throw new InvalidOperationException("no view " + name);
+    public void Open(Page page) => Dispatcher.Run(() => Window.Navigation.PushModalAsync(page));
+    public void Tap(string name) => Dispatcher.Run(() => View<Button>(name).SendClicked());
+    public void Type(string name, string text) => Dispatcher.Run(() =>
+    {
+        var entry = View<Entry>(name);
+        ((IView)entry).IsFocused = true;
+        entry.Text = text;
+        entry.SendCompleted();
+        ((IView)entry).IsFocused = false;
+    });
+    public void Check(string name) => Dispatcher.Run(() => { var box = View<CheckBox>(name); box.IsChecked = !box.IsChecked; });
+    public void Date(string name, DateTime date) => Dispatcher.Run(() => View<DatePicker>(name).Date = date);
+    public void Pick(string name, int row) => Dispatcher.Run(() =>
+    {
+        var list = View<ListView>(name);
+        list.SelectedItem = list.ItemsSource.Cast<object>().ElementAt(row - 1);
+    });
+
+    // Answers the alert or action sheet waiting longest with the text of one of its buttons.
+    public void Answer(string button) => Dispatcher.Run(() =>
+    {
+        var alert = Alerts.FirstOrDefault(a => !a.Result.Task.IsCompleted);
+        var sheet = ActionSheets.FirstOrDefault(a => !a.Result.Task.IsCompleted);
+        if (alert != null) alert.SetResult(button == alert.Accept);
+        else sheet?.SetResult(button);
+    });
+
     public static HeadlessHost Start(Func<MauiApp> createMauiApp)    // on the thread that is to be the UI thread
     {
         var h = new HeadlessHost();

@@ -1,0 +1,123 @@
+namespace BraveTo;
+
+/// <summary>
+/// 검품수정: 상품 (번호 또는 바코드) 과 수량 (음수는 반품) 을 여러 줄 받아, 확인에서
+/// Sel.GiJmnEditFlg = 1, Sel.GiJmnEditGdsCnt, Sel.GcJmnEditGdsKey/GdsSu/GsJmnEditGdsName/GdsKyg[1..] 로 돌려준다.
+/// </summary>
+public partial class JmnEdit : ContentPage
+{
+    List<Lit.ListItem> items = [];
+    decimal fcGdsKey;
+
+    public JmnEdit()
+    {
+        InitializeComponent();
+
+        ListView1.ItemTemplate = new DataTemplate(new JmnChit.ChitRowTemplate().LoadDataTemplate);
+        Com.GiFrmJmnEdit = 0;
+        ftFormControlResize();
+    }
+
+    protected override void OnAppearing()
+    {
+        base.OnAppearing();
+
+        if (Com.GiFrmJmnEdit == 0)
+        {
+            Com.GiFrmJmnEdit = 1;
+            Sel.GiJmnEditGdsCnt = 0;
+            if (Sel.GsJmnEditTrsName != "") WelderixTitleBtn.Text = "검품수정 (" + Sel.GsJmnEditTrsName + ")";
+        }
+    }
+
+    protected override bool OnBackButtonPressed()  // android back key
+    {
+        return true;
+    }
+
+    // 상품번호 (10 자리까지) 를 먼저, 없으면 바코드로 찾는다.
+    private void GdsNoEtr_Completed(object sender, EventArgs e)
+    {
+        string sStr = Str.gsGetNumber(GdsNoEtr.Text ?? "", 0);
+        decimal cGdsNo = Str.giLen(sStr) <= 10 ? Str.gcValue(sStr) : 0;
+        fcGdsKey = 0;
+        if (sStr == "") return;
+        if (cGdsNo == 0 || Dfn.gsReadGdsCode(Str.gsCStr(cGdsNo, 0, 0), Sel.GcJmnEditTrsKey) == "")
+        {
+            cGdsNo = Dfn.gcReadGdsCode_Bar(sStr);
+            if (cGdsNo == 0 || Dfn.gsReadGdsCode(Str.gsCStr(cGdsNo, 0, 0), Sel.GcJmnEditTrsKey) == "")
+            {
+                Tos.gtToastMessage("상품없음 !");
+                return;
+            }
+        }
+        fcGdsKey = Cde.Gds.GcGcdKey;
+        WelderixTitleBtn.Text = Cde.Gds.GsGcdName + " " + Cde.Gds.GsGcdKyg;
+        GdsSuEtr.Focus();
+    }
+
+    private void GdsAddBtn_Clicked(object sender, EventArgs e)
+    {
+        decimal cSu = Str.gcValue(GdsSuEtr.Text ?? "");
+        int i = Sel.GiJmnEditGdsCnt + 1;
+        if (fcGdsKey == 0) GdsNoEtr_Completed(sender, e);
+        if (fcGdsKey == 0 || cSu == 0 || i > 210) return;
+
+        Sel.GiJmnEditGdsCnt = i;
+        Sel.GcJmnEditGdsKey[i] = fcGdsKey;
+        Sel.GcJmnEditGdsSu[i] = cSu;
+        Sel.GsJmnEditGdsName[i] = Cde.Gds.GsGcdName;
+        Sel.GsJmnEditGdsKyg[i] = Cde.Gds.GsGcdKyg;
+        items.Add(new Lit.ListItem(Cde.Gds.GsGcdName + " " + Cde.Gds.GsGcdKyg, Val.gsNos03i(i, 0) + " " + Val.gsCurToStr122Int(cSu, 0)));
+        ListView1.ItemsSource = null;
+        ListView1.ItemsSource = items;
+
+        fcGdsKey = 0;
+        GdsNoEtr.Text = "";
+        GdsSuEtr.Text = "";
+        GdsNoEtr.Focus();
+    }
+
+    // 줄을 누르면 그 줄을 뺀다.
+    private void ListView1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+    {
+        if (e.SelectedItem is not Lit.ListItem item) return;
+        int i = Str.giValue(Str.gsLeft(item.Text2, 3));
+        for (int j = i; j < Sel.GiJmnEditGdsCnt; j++)
+        {
+            Sel.GcJmnEditGdsKey[j] = Sel.GcJmnEditGdsKey[j + 1];
+            Sel.GcJmnEditGdsSu[j] = Sel.GcJmnEditGdsSu[j + 1];
+            Sel.GsJmnEditGdsName[j] = Sel.GsJmnEditGdsName[j + 1];
+            Sel.GsJmnEditGdsKyg[j] = Sel.GsJmnEditGdsKyg[j + 1];
+            items[j - 1] = new Lit.ListItem(items[j].Text1, Val.gsNos03i(j, 0) + Str.gsMid(items[j].Text2, 4, 0));
+        }
+        items.RemoveAt(Sel.GiJmnEditGdsCnt - 1);
+        Sel.GiJmnEditGdsCnt--;
+        ListView1.ItemsSource = null;
+        ListView1.ItemsSource = items;
+    }
+
+    private void WelderixEnterBtn_Clicked(object sender, EventArgs e)
+    {
+        if (Sel.GiJmnEditGdsCnt == 0) return;
+        Sel.GiJmnEditFlg = 1;
+        ftFormClose();
+    }
+
+    private void WelderixExitBtn_Clicked(object sender, EventArgs e)
+    {
+        ftFormClose();
+    }
+
+    private async void ftFormClose()
+    {
+        Com.GiFrmJmnEdit = 0;
+        await Navigation.PopModalAsync();
+    }
+
+    private void ftFormControlResize()
+    {
+        JmnEditAlo.ScaleX = Com.GdbWx;
+        JmnEditAlo.ScaleY = Com.GdbHx;
+    }
+}

@@ -1,0 +1,88 @@
+namespace BraveTo;
+
+/// <summary>
+/// 담당자도움: Sel.GsPsnHelpString (비어 있으면 전부) 에 맞는 담당자를 보이고, 고른 담당자를
+/// Sel.GiPsnHelpFlg = 1, Sel.GoPsnHelpPsnNo, Sel.GcPsnHelpPsnKey 로 부른 페이지 (Sel.GsPsnHelpCall) 에 돌려준다.
+/// </summary>
+public partial class PsnHelp : ContentPage
+{
+    int[] foPsnNo = new int[5001];
+    decimal[] fcPsnKey = new decimal[5001];
+
+    public PsnHelp()
+    {
+        InitializeComponent();
+
+        ListView1.ItemTemplate = new DataTemplate(new JmnChit.ChitRowTemplate().LoadDataTemplate);
+        Com.GiFrmPsnHelp = 0;
+        ftFormControlResize();
+    }
+
+    protected override void OnAppearing()
+    {
+        base.OnAppearing();
+
+        if (Com.GiFrmPsnHelp == 0)
+        {
+            Com.GiFrmPsnHelp = 1;
+            HelpSeekEtr.Text = Sel.GsPsnHelpString;
+            ftDisplayList();
+        }
+    }
+
+    protected override bool OnBackButtonPressed()  // android back key
+    {
+        return true;
+    }
+
+    private void HelpSeekBtn_Clicked(object sender, EventArgs e)
+    {
+        ftDisplayList();
+    }
+
+    // 이름의 일부 또는 번호
+    private void ftDisplayList()
+    {
+        string sStr = Str.gsTrim(HelpSeekEtr.Text ?? "");
+        var items = new List<Lit.ListItem>();
+        int iCnt = DfnP.giSelect("Select PcdNo, PcdKey, PcdName, PcdMbTele From PsnCode " +
+                                 " Where (@p1=『』 Or PcdName Like @p2 Or PcdNo=@p3) Order By PcdNo",
+                                 sStr, "%" + sStr + "%", Str.goValue06(sStr));
+        for (int i = 1; i <= iCnt && i <= 5000; i++)
+        {
+            DfnP.giSelectRow(i);
+            foPsnNo[i] = Str.goValue(Str.GsSplitStr1[1]);
+            fcPsnKey[i] = Str.gcValue(Str.GsSplitStr1[2]);
+            items.Add(new Lit.ListItem(Str.gsOStr(foPsnNo[i], 0, 0) + "  " + Str.gsTrim(Str.GsSplitStr1[3]),
+                                       Val.gsNos03i(i, 0) + " " + Str.gsTrim(Str.GsSplitStr1[4])));
+        }
+        ListView1.ItemsSource = items;
+    }
+
+    private void ListView1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+    {
+        if (e.SelectedItem is not Lit.ListItem item) return;
+        int i = Str.giValue(Str.gsLeft(item.Text2, 3));
+        Sel.GoPsnHelpPsnNo = foPsnNo[i];
+        Sel.GcPsnHelpPsnKey = fcPsnKey[i];
+        Sel.GiPsnHelpFlg = 1;
+        ftFormClose();
+    }
+
+    private void WelderixExitBtn_Clicked(object sender, EventArgs e)
+    {
+        ftFormClose();
+    }
+
+    private async void ftFormClose()
+    {
+        Com.GiFrmPsnHelp = 0;
+        await Navigation.PopModalAsync();
+    }
+
+    private void ftFormControlResize()
+    {
+        PsnHelpAlo.ScaleX = Com.GdbWx;
+        PsnHelpAlo.ScaleY = Com.GdbHx;
+    }
+}

@@ -1,0 +1,94 @@
+namespace BraveTo;
+
+/// <summary>
+/// 거래처도움: Sel.GsTrsHelpString (비어 있으면 전부) 에 맞는 거래처를 보이고, 고른 거래처를
+/// Sel.GiTrsHelpFlg = 1, Sel.GoTrsHelpTrsNo, Sel.GcTrsHelpTrsKey, Sel.GiTrsHelpIO 로 돌려준다.
+/// "담당 거래처만 조회" (GiWelderixPsnTrss) 나 거래처보기제한 (GiWelderixTrsViewNot) 이면 Sel.GcTrsHelpPsnKey 의 거래처만.
+/// </summary>
+public partial class TrsHelp : ContentPage
+{
+    int[] foTrsNo = new int[5001];
+    decimal[] fcTrsKey = new decimal[5001];
+    int[] fiTrsIO = new int[5001];
+
+    public TrsHelp()
+    {
+        InitializeComponent();
+
+        ListView1.ItemTemplate = new DataTemplate(new JmnChit.ChitRowTemplate().LoadDataTemplate);
+        Com.GiFrmTrsHelp = 0;
+        ftFormControlResize();
+    }
+
+    protected override void OnAppearing()
+    {
+        base.OnAppearing();
+
+        if (Com.GiFrmTrsHelp == 0)
+        {
+            Com.GiFrmTrsHelp = 1;
+            HelpSeekEtr.Text = Sel.GsTrsHelpString;
+            if (Sel.GsTrsHelpPsnName != "") WelderixTitleBtn.Text = "거래처도움 (" + Sel.GsTrsHelpPsnName + ")";
+            ftDisplayList();
+        }
+    }
+
+    protected override bool OnBackButtonPressed()  // android back key
+    {
+        return true;
+    }
+
+    private void HelpSeekBtn_Clicked(object sender, EventArgs e)
+    {
+        ftDisplayList();
+    }
+
+    // 상호, 대표자의 일부 또는 번호
+    private void ftDisplayList()
+    {
+        string sStr = Str.gsTrim(HelpSeekEtr.Text ?? "");
+        decimal cPsnKey = (Com.GiWelderixPsnTrss == 1 || Com.GiWelderixTrsViewNot == 1) ? Sel.GcTrsHelpPsnKey : 0;
+        var items = new List<Lit.ListItem>();
+        int iCnt = DfnP.giSelect("Select TcdNo, TcdKey, TcdIO, TcdName, TcdPsn, TcdTele1 From TrsCode " +
+                                 " Where (@p1=『』 Or TcdName Like @p2 Or TcdPsn Like @p2 Or TcdNo=@p3)" + (cPsnKey != 0 ? " And TcdPsnKey=@p4" : "") + " Order By TcdNo",
+                                 sStr, "%" + sStr + "%", Str.goValue06(sStr), cPsnKey);
+        for (int i = 1; i <= iCnt && i <= 5000; i++)
+        {
+            DfnP.giSelectRow(i);
+            foTrsNo[i] = Str.goValue(Str.GsSplitStr1[1]);
+            fcTrsKey[i] = Str.gcValue(Str.GsSplitStr1[2]);
+            fiTrsIO[i] = Str.giValue(Str.GsSplitStr1[3]);
+            items.Add(new Lit.ListItem(Str.gsOStr(foTrsNo[i], 0, 0) + "  " + Str.gsTrim(Str.GsSplitStr1[4]),
+                                       Val.gsNos03i(i, 0) + " " + Str.gsTrim(Str.GsSplitStr1[5]) + " " + Str.gsTrim(Str.GsSplitStr1[6])));
+        }
+        ListView1.ItemsSource = items;
+    }
+
+    private void ListView1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+    {
+        if (e.SelectedItem is not Lit.ListItem item) return;
+        int i = Str.giValue(Str.gsLeft(item.Text2, 3));
+        Sel.GoTrsHelpTrsNo = foTrsNo[i];
+        Sel.GcTrsHelpTrsKey = fcTrsKey[i];
+        Sel.GiTrsHelpIO = fiTrsIO[i];
+        Sel.GiTrsHelpFlg = 1;
+        ftFormClose();
+    }
+
+    private void WelderixExitBtn_Clicked(object sender, EventArgs e)
+    {
+        ftFormClose();
+    }
+
+    private async void ftFormClose()
+    {
+        Com.GiFrmTrsHelp = 0;
+        await Navigation.PopModalAsync();
+    }
+
+    private void ftFormControlResize()
+    {
+        TrsHelpAlo.ScaleX = Com.GdbWx;
+        TrsHelpAlo.ScaleY = Com.GdbHx;
+    }
+}
