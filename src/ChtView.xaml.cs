@@ -148,6 +148,11 @@ public partial class ChtView : ContentPage
                             Com.GiFrmMipWnjg_EdYear = fiYear;
                             Com.GiFrmMipWnjg_EdMon  = fiMon;
                             Com.GiFrmMipWnjg_EdDay  = fiDay; 
+
+                            if (Com.GiFrmMipWnjg == 0)
+                            {
+                                await Navigation.PushModalAsync(new MipWnjg());
+                            }
                         }
                     }
                 }
@@ -175,8 +180,6 @@ public partial class ChtView : ContentPage
                             Com.GiFrmMchWnjg_EdMon  = fiMon;
                             Com.GiFrmMchWnjg_EdDay  = fiDay; 
 
-                    	    // Only the sales branch pushes its ledger screen; the purchase branch
-                    	    // only sets the run fields.
                     	    if (Com.GiFrmMchWnjg == 0)
                     	    {
                                 await Navigation.PushModalAsync(new MchWnjg());

@@ -124,7 +124,7 @@ namespace BraveTo
         }
 
         // 전표 머리와 내역을 잇는 조건 (A = MipChit, B = MipGods)
-        const string ChitJoin = " B.McgYear=A.MctYear And B.McgMon=A.MctMon And B.McgDay=A.MctDay And B.McgIO=A.MctIO And B.McgChtNo=A.MctChtNo ";
+        public const string ChitJoin = " B.McgYear=A.MctYear And B.McgMon=A.MctMon And B.McgDay=A.MctDay And B.McgIO=A.MctIO And B.McgChtNo=A.MctChtNo ";
 
         // ================================================================
         //  상품 / 담당자 / 거래처 / 기타 코드

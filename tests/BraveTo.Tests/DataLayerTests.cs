@@ -5,36 +5,6 @@ public class DataLayerTests
 {
     public DataLayerTests() => TestServer.Connect();
 
-    // Fills Cht.Mip / Cht.Mig the way JmnChit's write does: header, lines, then every slot stamped with the header's key.
-    static void NewChit(int year, int mon, int day, int io, decimal psnKey, decimal trsKey, decimal dc, decimal jikup,
-                        params (decimal gdsKey, decimal su, decimal danga)[] lines)
-    {
-        Dfn.gtClearMipChit_Mip();
-        Dfn.gtClearMipChit_Mig();
-        Cht.Mip.GiMctYear = year; Cht.Mip.GiMctMon = mon; Cht.Mip.GiMctDay = day;
-        Cht.Mip.GsMctDate = $"{year:0000}{mon:00}{day:00}";
-        Cht.Mip.GiMctIO = io;
-        Cht.Mip.GoMctChtNo = Dfn.goGetJmnChit_ChtNo(year, mon, day, io);
-        Cht.Mip.GcMctPsnKey = psnKey; Cht.Mip.GcMctTrsKey = trsKey;
-        Cht.Mip.GiMctGubun = 20; Cht.Mip.GsMctBigo1 = Com.GsCmpID; Cht.Mip.GoMctSss1 = 1;
-        for (int i = 0; i < lines.Length; i++)
-        {
-            Cht.Mig[i + 1].GcMcgGdsKey = lines[i].gdsKey;
-            Cht.Mig[i + 1].GcMcgSu = lines[i].su;
-            Cht.Mig[i + 1].GcMcgDanga = lines[i].danga;
-            Cht.Mig[i + 1].GcMcgHab = lines[i].su * lines[i].danga;
-            Cht.Mip.GcMctHab += lines[i].su * lines[i].danga;
-        }
-        Cht.Mip.GcMctDc = dc; Cht.Mip.GcMctJikup = jikup;
-        Cht.Mip.GcMctMiji = Cht.Mip.GcMctHab - dc - jikup;
-        for (int i = 1; i <= 210; i++)
-        {
-            Cht.Mig[i].GiMcgYear = year; Cht.Mig[i].GiMcgMon = mon; Cht.Mig[i].GiMcgDay = day;
-            Cht.Mig[i].GsMcgDate = Cht.Mip.GsMctDate; Cht.Mig[i].GiMcgIO = io;
-            Cht.Mig[i].GoMcgChtNo = Cht.Mip.GoMctChtNo; Cht.Mig[i].GiMcgSeq = i;
-        }
-    }
-
     [Fact]
     public void RegistryAndEnvironmentValuesAreWrittenAndReadBack()
     {
@@ -79,15 +49,15 @@ public class DataLayerTests
         Assert.Equal("", Dfn.gsReadTrsCode("99"));
         Assert.Equal("", Cde.Trs.GsTcdName);
 
-        Assert.Equal(301m, Dfn.gcGsNoToGsKey(1001001));
-        Assert.Equal(1001002m, Dfn.gcGsKeyToGsNo(302));
+        Assert.Equal(301m, Dfn.gcGsNoToGsKey(10010001));
+        Assert.Equal(10010002m, Dfn.gcGsKeyToGsNo(302));
         Assert.Equal("생수", Dfn.GsCdeGdsName);
     }
 
     [Fact]
     public void GoodsAreFoundByNumberKeyAndBarcodeWithTheCustomersPrices()
     {
-        Assert.Contains("신라면", Dfn.gsReadGdsCode(Val.gsNos10c(1001001, 0), 201));
+        Assert.Contains("신라면", Dfn.gsReadGdsCode(Val.gsNos10c(10010001, 0), 201));
         Assert.Equal((301m, 40m, 1000m, 980m, 960m, "마바식품"),
             (Cde.Gds.GcGcdKey, Cde.Gds.GcGcdBoxSu, Cde.Gds.GcGcdMech, Cde.Gds.GcTpsMech1, Cde.Gds.GcTpsMech2, Cde.Gds.GsTcdName));
         Assert.Contains("식용유", Dfn.gsReadGdsCode("303", 0, 1));
@@ -95,16 +65,16 @@ public class DataLayerTests
         Assert.Equal("", Dfn.gsReadGdsCode("9999999", 201));
         Assert.Equal(0m, Cde.Gds.GcGcdKey);
 
-        Assert.Equal(1001001m, Dfn.gcReadGdsCode_Bar("8801043014816"));
-        Assert.Equal(1001001m, Dfn.gcReadGdsCode_Bar("18801043014813"));
-        Assert.Equal(1001002m, Dfn.gcReadGdsCode_Bar("88012345"));
+        Assert.Equal(10010001m, Dfn.gcReadGdsCode_Bar("8801043014816"));
+        Assert.Equal(10010001m, Dfn.gcReadGdsCode_Bar("18801043014813"));
+        Assert.Equal(10010002m, Dfn.gcReadGdsCode_Bar("88012345"));
         Assert.Equal(0m, Dfn.gcReadGdsCode_Bar("1234567890123"));
     }
 
     [Fact]
     public void ChitIsWrittenReadBackUpdatedAndDeleted()
     {
-        NewChit(2026, 3, 5, 3, 101, 201, 200, 10000, (301, 50, 1000), (302, 12, 600));
+        Chits.New(2026, 3, 5, 3, 101, 201, 200, 10000, (301, 50, 1000), (302, 12, 600));
         Cht.Mip.GcMctUnban = 5;
         int chitNo = Cht.Mip.GoMctChtNo;
         Com.GiJmnChitWrite = 0;
@@ -141,7 +111,7 @@ public class DataLayerTests
     public void ChitNumbersFollowEachDayAndKind()
     {
         Assert.Equal(1, Dfn.goGetJmnChit_ChtNo(2026, 5, 1, 3));
-        NewChit(2026, 5, 1, 3, 101, 202, 0, 0, (303, 1, 6000));
+        Chits.New(2026, 5, 1, 3, 101, 202, 0, 0, (303, 1, 6000));
         Dfn.gtWriteJmnChit();
         Assert.Equal(2, Dfn.goGetJmnChit_ChtNo(2026, 5, 1, 3));
         Assert.Equal(1, Dfn.goGetJmnChit_ChtNo(2026, 5, 1, 4));
@@ -151,9 +121,9 @@ public class DataLayerTests
     [Fact]
     public void ACustomersBalanceCarriesEarlierChits()
     {
-        NewChit(2026, 4, 1, 2, 101, 201, 0, 3000, (301, 10, 1000));
+        Chits.New(2026, 4, 1, 2, 101, 201, 0, 3000, (301, 10, 1000));
         Dfn.gtWriteJmnChit();
-        NewChit(2026, 4, 2, 2, 101, 201, 1000, 5000, (302, 20, 1000));
+        Chits.New(2026, 4, 2, 2, 101, 201, 1000, 5000, (302, 20, 1000));
         Dfn.gtWriteJmnChit();
 
         Dfn.gtGetTrsMechMisu(201, "20260402");
@@ -170,7 +140,7 @@ public class DataLayerTests
     [Fact]
     public void TheTempChitIsSavedAndLoaded()
     {
-        NewChit(2026, 6, 1, 3, 101, 202, 100, 500, (301, 3, 1000), (303, 2, 6000));
+        Chits.New(2026, 6, 1, 3, 101, 202, 100, 500, (301, 3, 1000), (303, 2, 6000));
         Dfn.gtJmnChit_Temp_Save();
         Dfn.gtClearMipChit_Mip();
         Dfn.gtClearMipChit_Mig();
@@ -186,7 +156,7 @@ public class DataLayerTests
     public void AFailedWriteIsReportedToThePage()
     {
         var phone = Phone.Host;
-        NewChit(2026, 7, 1, 3, 101, 201, 0, 0, (301, 1, 1000));
+        Chits.New(2026, 7, 1, 3, 101, 201, 0, 0, (301, 1, 1000));
         Dfn.gtWriteJmnChit();
         Com.GiJmnChitWrite = 0;
         int alerts = phone.Alerts.Count;

@@ -18,4 +18,18 @@ public static class Phone
     }));
 
     public static HeadlessHost Host => host.Value;
+
+    // Logs on with the seed account through the LogOn page, then takes the state MainPage sets (GiLogOn 2).
+    public static HeadlessHost LogOn()
+    {
+        TestServer.Connect();
+        Com.GiLogOn = 0;
+        Host.Open(new LogOn());
+        Host.Type("LogIDEtr", "demo");
+        Host.Type("LogPassEtr", "1234");
+        Com.GiLogOn = 2;
+        Com.GiWelderixGdsDangaNot = 0;
+        Com.GiWelderixTrsViewNot = 0;
+        return Host;
+    }
 }

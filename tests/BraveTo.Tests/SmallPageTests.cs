@@ -96,7 +96,7 @@ public class SmallPageTests
         Sel.GiGdsHelpIO = 1;
         phone.Open(new GdsHelp());
         phone.Pick("ListView1", 1);
-        Assert.Equal((1, 1001001m), (Sel.GiGdsHelpFlg, Sel.GcGdsHelpGdsNo));
+        Assert.Equal((1, 10010001m), (Sel.GiGdsHelpFlg, Sel.GcGdsHelpGdsNo));
 
         Sel.GsGdsHelpString = "";
         phone.Open(new GdsHelp());
@@ -104,7 +104,7 @@ public class SmallPageTests
         phone.Pick("ListView1", 1);
         phone.Pick("ListView1", 3);
         phone.Tap("HelpSelectBtn");
-        Assert.Equal((2, 2, 1001001m, 1002001m), (Sel.GiGdsHelpFlg, Sel.GiGdsHelpSelCnt, Sel.GcGdsHelpSelGdsNo[1], Sel.GcGdsHelpSelGdsNo[2]));
+        Assert.Equal((2, 2, 10010001m, 10020001m), (Sel.GiGdsHelpFlg, Sel.GiGdsHelpSelCnt, Sel.GcGdsHelpSelGdsNo[1], Sel.GcGdsHelpSelGdsNo[2]));
         Assert.IsNotType<GdsHelp>(phone.TopPage);
         Sel.GiGdsHelpFlg = 0;
     }
@@ -134,7 +134,7 @@ public class SmallPageTests
         phone.Open(new JmnEdit());
         phone.Type("GdsNoEtr", "8801043014816");
         phone.Type("GdsSuEtr", "5");
-        phone.Type("GdsNoEtr", "1002001");
+        phone.Type("GdsNoEtr", "10020001");
         phone.Type("GdsSuEtr", "-2");
         phone.Type("GdsNoEtr", "999");
         phone.Type("GdsSuEtr", "1");

@@ -1,0 +1,59 @@
+namespace BraveTo;
+
+/// <summary>
+/// 조회 페이지의 공통 부분: ListView1 의 줄 (Lit.ListItem, Text2 앞 3 자리 = 줄번호), 날짜, 메시지 보기.
+/// </summary>
+public class ListPage : ContentPage
+{
+    protected List<Lit.ListItem> items = [];
+
+    protected override bool OnBackButtonPressed()  // android back key
+    {
+        return true;
+    }
+
+    protected void ftListAdd(string sText1, string sText2)
+    {
+        items.Add(new Lit.ListItem(sText1, Val.gsNos03i(items.Count + 1, 0) + " " + sText2));
+    }
+
+    protected void ftListShow(ListView ListView1)
+    {
+        ListView1.ItemTemplate ??= new DataTemplate(new JmnChit.ChitRowTemplate().LoadDataTemplate);
+        ListView1.ItemsSource = null;
+        ListView1.ItemsSource = items;
+    }
+
+    // 누른 줄의 번호 (1..), 없으면 0
+    protected static int giListRow(object oItem)
+    {
+        return oItem is Lit.ListItem item ? Str.giValue(Str.gsLeft(item.Text2, 3)) : 0;
+    }
+
+    protected static string gsDate8(DatePicker Dpk)
+    {
+        return Com.gsGetDateToDate8(Dpk.Date ?? DateTime.Today);
+    }
+
+    // 전표 구분 (MctIO): 1 매입, 2 매출, 3 주문, 4 발주
+    protected static string gsIOName(int iIO)
+    {
+        return iIO == 1 ? "매입" : iIO == 2 ? "매출" : iIO == 3 ? "주문" : "발주";
+    }
+
+    // 메인화면에서 고른 담당자가 있으면 그 담당자의 것만 (제목에 이름을 붙인다)
+    protected static string gsPsnTitle()
+    {
+        return Com.GcPsnKey != 0 ? " [" + Com.GsPsnName + "]" : "";
+    }
+
+    protected async void ftShowMessage(string sStr)
+    {
+        Com.GsFrmDspMessage = sStr;
+
+        if (Com.GiFrmDspMessage == 0)
+        {
+            await Navigation.PushModalAsync(new DspMessage());
+        }
+    }
+}

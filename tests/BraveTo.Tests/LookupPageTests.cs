@@ -1,0 +1,198 @@
+using BraveTo.Host;
+
+namespace BraveTo.Tests;
+
+// The menu's lookup pages, opened as MainPage opens them after a logon, on chits written here through Dfn (August 2026).
+public class LookupPageTests
+{
+    static readonly Lazy<bool> chits = new(() =>
+    {
+        Chits.Write(2026, 8, 10, 2, 101, 202, 600, 20000, (301, 40, 1000), (302, 6, 600));   // 다라식당 43,600
+        Chits.Write(2026, 8, 10, 2, 102, 203, 0, 0, (301, 10, 1000));                        // 마바식품 10,000
+        Chits.Write(2026, 8, 11, 2, 101, 202, 0, 5000, (303, 2, 6000));                      // 다라식당 12,000
+        Chits.Write(2026, 8, 10, 1, 101, 203, 0, 30000, (301, 100, 700));                    // 매입 70,000
+        Chits.Write(2026, 8, 10, 3, 101, 202, 0, 0, (302, 12, 600));                         // 주문 7,200
+        Chits.Write(2026, 8, 10, 4, 101, 203, 0, 0, (303, 24, 4500));                        // 발주 108,000
+        return true;
+    });
+
+    readonly HeadlessHost phone = Phone.LogOn();
+
+    public LookupPageTests()
+    {
+        _ = chits.Value;
+        Com.GsDateFm = "2026-08-10";
+        Com.GcPsnKey = 0;
+        Com.GsPsnName = "";
+        Com.GiFrmJumunBalju = 0;
+    }
+
+    List<Lit.ListItem> Rows() => phone.View<ListView>("ListView1").ItemsSource.Cast<Lit.ListItem>().ToList();
+    string Sum() => phone.View<Label>("SumLbl").Text;
+
+    void Close()
+    {
+        while (phone.TopPage is not ContentPage { Title: "" } && phone.Window.Navigation.ModalStack.Count > 0)
+            phone.Tap("WelderixExitBtn");
+    }
+
+    [Fact]
+    public void ChitListsShowTheDaysChitsAndOpenThem()
+    {
+        Com.GiFrmJumunBalju = 1;
+        phone.Open(new JmnList());
+        Assert.Equal("발주전표조회", phone.View<Button>("WelderixTitleBtn").Text);
+        Assert.Equal(("0001  21 마바식품", "001 108,000"), (Rows()[0].Text1, Rows()[0].Text2));
+        Close();
+
+        phone.Open(new MipList());
+        Assert.Single(Rows());
+        Close();
+
+        phone.Open(new MchList());
+        Assert.Equal(2, Rows().Count);
+        Assert.Equal("전표 2건   합계 53,600", Sum());
+        phone.Pick("ListView1", 1);
+        Assert.IsType<ChtView>(phone.TopPage);
+        Assert.Contains("다라식당", phone.View<Label>("Memo1Lbl").Text);
+        Close();
+    }
+
+    [Fact]
+    public void GoodsSummariesTotalEachItem()
+    {
+        phone.Open(new MchGlst());
+        phone.Date("EdDateDpk", new DateTime(2026, 8, 11));
+        Assert.Equal(3, Rows().Count);
+        Assert.Equal("1-1-1 신라면 120g\n수량 50 (1/10)", Rows()[0].Text1);
+        Assert.Equal("001 50,000", Rows()[0].Text2);
+        Assert.Equal("합계  수량 58   금액 65,600", Sum());
+        Close();
+
+        phone.Open(new JmnGlst());
+        Assert.Equal("합계  수량 12   금액 7,200", Sum());
+        Close();
+    }
+
+    [Fact]
+    public void DailyTotalsShowEachDay()
+    {
+        phone.Open(new MchIlbo());
+        phone.Date("EdDateDpk", new DateTime(2026, 8, 11));
+        Assert.Equal(["001 53,600", "002 12,000"], Rows().Select(r => r.Text2));
+        Assert.Equal("2026-08-10  2건\n할인 600  수금 20,000", Rows()[0].Text1);
+        Assert.Equal("합계 3건  65,600  할인 600  수금 25,000", Sum());
+        Close();
+
+        phone.Open(new MipIlbo());
+        Assert.Equal("합계 1건  70,000  할인 0  지급 30,000", Sum());
+        Close();
+    }
+
+    [Fact]
+    public void BalancesListTheCustomersThatOwe()
+    {
+        Com.GcPsnKey = 102;
+        Com.GsPsnName = "이배달";
+        phone.Open(new MchMisu());
+        Assert.Equal("매출미수현황 [이배달]", phone.View<Button>("WelderixTitleBtn").Text);
+        Assert.Equal(("12  다라식당", "001 23,000"), (Rows()[0].Text1, Rows()[0].Text2));
+        Assert.Equal("거래처 1곳   합계 23,000", Sum());
+        Close();
+
+        Com.GcPsnKey = 0;
+        phone.Open(new MipMiji());
+        Assert.Contains(Rows(), r => r.Text1 == "21  마바식품" && r.Text2.EndsWith(" 60,000"));
+        Close();
+    }
+
+    [Fact]
+    public void TheLedgerRunsTheBalanceAndPrints()
+    {
+        Com.GoTrsNo = 12;
+        Com.GsDateFm = "2026-08-11";
+        Sel.GiPrinterSelect = 0;
+        Com.GiFrmMchWnjg_Run = 0;
+        phone.Open(new MchWnjg());
+        Assert.Equal("다라식당", phone.View<Label>("TrsNameLbl").Text);
+        Assert.Equal(["001 0", "002 23,000", "003 30,000"], Rows().Select(r => r.Text2));
+        Assert.EndsWith("현잔액 30,000", Sum());
+        phone.Tap("WelderixPrintBtn");
+        Assert.Contains("매출처원장", phone.View<Label>("Memo1Lbl").Text);
+        Assert.Contains("30,000", phone.View<Label>("Memo1Lbl").Text);
+        Close();
+
+        Com.GoTrsNo = 21;
+        Com.GiFrmMipWnjg_Run = 0;
+        phone.Open(new MipWnjg());
+        Assert.Equal(["001 20,000", "002 60,000"], Rows().Select(r => r.Text2));
+        Close();
+    }
+
+    [Fact]
+    public void TheLedgerOpensFromAChitForItsCustomer()
+    {
+        phone.Open(new MchList());
+        phone.Pick("ListView1", 1);
+        phone.Tap("ChtDetailBtn");
+        Assert.IsType<MchWnjg>(phone.TopPage);
+        Assert.Equal("12", phone.View<Entry>("TrsNoEtr").Text);
+        Assert.EndsWith("현잔액 23,000", Sum());
+        Close();
+
+        phone.Open(new MipList());
+        phone.Pick("ListView1", 1);
+        phone.Tap("ChtDetailBtn");
+        Assert.IsType<MipWnjg>(phone.TopPage);
+        Assert.EndsWith("현잔액 60,000", Sum());
+        Close();
+    }
+
+    [Fact]
+    public void GdsListFindsGoodsAndShowsOne()
+    {
+        phone.Open(new GdsList());
+        phone.Type("GdsSeekEtr", "라면");
+        Assert.Equal("001 1,000", Rows().Single().Text2);
+        phone.Pick("ListView1", 1);
+        Assert.Contains("신라면", phone.View<Label>("Memo1Lbl").Text);
+        Close();
+    }
+
+    [Fact]
+    public void TrsListFollowsTheConditionsSetInTrsSelt()
+    {
+        phone.Open(new TrsList());
+        Assert.Equal(3, Rows().Count);
+        phone.Tap("WelderixSeekBtn");
+        phone.Type("TrsNameEtr", "마바");
+        phone.Tap("WelderixEnterBtn");
+        Assert.Equal("21  마바식품\n정대표", Rows().Single().Text1);
+        phone.Pick("ListView1", 1);
+        Assert.Contains("3334455555", phone.View<Label>("Memo1Lbl").Text);
+        Close();
+    }
+
+    [Fact]
+    public void GdsSeekShowsOneItemsSalesByCustomer()
+    {
+        phone.Open(new GdsSeek());
+        phone.Tap("GdsHelpBtn");
+        phone.Type("HelpSeekEtr", "라면");
+        phone.Pick("ListView1", 1);
+        Assert.Equal("신라면 120g", phone.View<Label>("GdsNameLbl").Text);
+        Assert.Equal(["001 40,000", "002 10,000"], Rows().Select(r => r.Text2));
+        Assert.Equal("합계  수량 50   금액 50,000", Sum());
+        Close();
+    }
+
+    [Fact]
+    public void PsnMechTotalsEachSalesperson()
+    {
+        phone.Open(new PsnMech());
+        phone.Date("EdDateDpk", new DateTime(2026, 8, 11));
+        Assert.Equal(("1  김영업  2건\n수금 25,000", "001 55,600"), (Rows()[0].Text1, Rows()[0].Text2));
+        Assert.Equal("합계  매출 65,600   수금 25,000", Sum());
+        Close();
+    }
+}
