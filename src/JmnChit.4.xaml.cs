@@ -283,7 +283,7 @@ public partial class JmnChit : ContentPage
         ChtPsnCheckLbl.Text = "";
         ChtTrsNoEtr.Text = "";
         ChtTrsNameLbl.Text = "";
-        ChtTrsBtn.Text = "매출처";
+        ChtTrsBtn.Text = Com.GiFrmJumunBalju == 1 ? "매입처" : "매출처";
         ChtPsnCheckLbl.Text = "";
         GdsPriceBtn.Text = "";
         ChtSugumEtr.Text = "";
@@ -475,7 +475,7 @@ public partial class JmnChit : ContentPage
     {
         ChtTrsNoEtr.Text = "";
         ChtTrsNameLbl.Text = "";
-        ChtTrsBtn.Text = "매출처";
+        ChtTrsBtn.Text = Com.GiFrmJumunBalju == 1 ? "매입처" : "매출처";
         ChtPsnCheckLbl.Text = "";
         GdsPriceBtn.Text = "";
         // The customer keys, the prepayment flag and the linked salesperson are reset together, so
@@ -740,4 +740,96 @@ public partial class JmnChit : ContentPage
             }
         }
     }   //ftDisplayCarJego(
+    // 전표를 고치는 동안만 (fiChitEdit 1, 2) 담당자, 거래처, 수금, 할인과 상품 입력을 쓸 수 있다.
+    private void ftEnableAllButton()
+    {
+        ftEnableAllButton_Set(true);
+    }
+
+    private void ftDisableAllButton()
+    {
+        ftEnableAllButton_Set(false);
+    }
+
+    private void ftEnableAllButton_Set(bool bOn)
+    {
+        ChtPsnBtn.IsEnabled = bOn;
+        ChtPsnNoEtr.IsEnabled = bOn;
+        ChtPsnNoClearBtn.IsEnabled = bOn;
+        ChtTrsBtn.IsEnabled = bOn;
+        ChtTrsNoEtr.IsEnabled = bOn;
+        ChtTrsNoClearBtn.IsEnabled = bOn;
+        ChtSugumBtn.IsEnabled = bOn;
+        ChtSugumEtr.IsEnabled = bOn;
+        ChtSugumClearBtn.IsEnabled = bOn;
+        ChtDcBtn.IsEnabled = bOn;
+        ChtDcEtr.IsEnabled = bOn;
+        ChtDcClearBtn.IsEnabled = bOn;
+        ChtGdsEditBtn.IsEnabled = bOn;
+    }
+
+    // 상품 한 줄을 넣거나 고치는 동안만 (fiGodsEdit 1, 2) 줄 입력을 쓸 수 있다.
+    private void ftEnableAllButton_Gds()
+    {
+        ftEnableAllButton_Gds_Set(true);
+    }
+
+    private void ftDisableAllButton_Gds()
+    {
+        ftEnableAllButton_Gds_Set(false);
+    }
+
+    private void ftEnableAllButton_Gds_Set(bool bOn)
+    {
+        ChtGdsNoBtn.IsEnabled = bOn;
+        ChtGdsNo0Etr.IsEnabled = bOn;
+        ChtGdsNo1Etr.IsEnabled = bOn;
+        ChtGdsNo2Etr.IsEnabled = bOn;
+        ChtGdsNoClearBtn.IsEnabled = bOn;
+        ChtGdsSuEtr.IsEnabled = bOn;
+        ChtGdsBoxEtr.IsEnabled = bOn;
+        ChtGdsEaEtr.IsEnabled = bOn;
+        ChtGdsDangaEtr.IsEnabled = bOn;
+        ChtGdsHabEtr.IsEnabled = bOn;
+        ChtGdsChangeBtn.IsEnabled = bOn;
+        ChtGdsBanpumChk.IsEnabled = bOn;
+        ChtMinusChk.IsEnabled = bOn;
+        ChtGdsEnterBtn.IsEnabled = bOn;
+        ChtGdsExitBtn.IsEnabled = bOn;
+        ChtGdsPriceBtn.IsEnabled = bOn;
+    }
+
+    // 읽은 전표 (Cht.Mip, Cht.Mig) 를 모두 보인다.
+    private void ftDisplayJmnChit()
+    {
+        ftDisplayJmnChit_Psn();
+        ftDisplayJmnChit_Trs();
+        ChtSugumEtr.Text = Val.gsCurToStr140(Cht.Mip.GcMctJikup, 1);
+        ChtDcEtr.Text = Val.gsCurToStr140(Cht.Mip.GcMctDc, 1);
+        ftDisplayJmnChit_Hab();
+        ftDisplayJmnChit_Gds();
+    }
+
+    private void ftDisplayJmnChit_Cht()
+    {
+        ChtNoEtr.Text = Str.gsOStr(Cht.Mip.GoMctChtNo, 0, 0);
+    }
+
+    private void ftDisplayJmnChit_Hab()
+    {
+        ChtHabLbl.Text = Val.gsCurToStr140(Cht.Mip.GcMctHab, 0) + "  (미수 " + Val.gsCurToStr140(Cht.Mip.GcMctMiji, 0) + ")";
+    }
+
+    private void ftDisplayJmnChit_Psn()
+    {
+        ChtPsnNoEtr.Text = Str.gsOStr(Cht.Mip.GoPcdNo, 1, 0);
+        ChtPsnNameLbl.Text = Cht.Mip.GsPcdName;
+    }
+
+    private void ftDisplayJmnChit_Trs()
+    {
+        ChtTrsNoEtr.Text = Str.gsOStr(Cht.Mip.GoTcdNo, 1, 0);
+        ChtTrsNameLbl.Text = Cht.Mip.GsTcdName;
+        ChtPsnCheckLbl.Text = Cht.Mip.GsPsnName;  // 20250209
+    }
 }   //public partial class JmnChit : ContentPage

@@ -308,8 +308,19 @@ public partial class JmnChit : ContentPage
             ftListView1_ScrollTo(fiGdsRow);
         }
     }
-    void ftPrintString(string PrtStr)
+    /// <summary>
+    /// Sends the text, as code page 949 bytes, to the Bluetooth printer chosen in the settings
+    /// (Com.GsBtPrtMacAddr).
+    /// </summary>
+    async void ftPrintString(string PrtStr)
     {
+        IPeripheral printer = _bleManager?.GetKnownPeripheral(Com.GsBtPrtMacAddr);
+        if (printer == null)
+        {
+            Tos.gtToastMessage("프린터연결오류 [" + Com.GsBtPrtName + "]");
+            return;
+        }
+        await printer.WriteAsync(Tec.gtStringToKsByte(PrtStr));
     }
 
     /// <summary>

@@ -25,11 +25,34 @@ public partial class JmnChit : ContentPage
 {
 	List<Lit.ListItem> items = [];
 
+	IBleManager _bleManager;
+	int fiYear, fiMon, fiDay;                    // 전표일자
+	string fsDate = "", fsDateFm = "";           // yyyyMMdd, yyyy-MM-dd
+	int fiChitEdit;                              // 0 없음 / 1 등록 / 2 수정
+	string fsTemp = "";
+	int fiPrtOK;
+	int fiGdsRow, fiGdsRowInp;                   // 고른 줄, 등록중 마지막 줄
+	int fiGodsEdit;                              // 0 없음 / 1 줄추가 / 2 줄수정
+	int fiGdsNo0, fiGdsNo1, fiGdsNo2;            // 상품번호 3+3+4
+	decimal fcGdsNo, fcGdsKey, fcGdsBoxSu;
+	string fsGdsName = "", fsGdsKyg = "", fsGdsBarcode = "", fsGdsDanwi = "", fsGdsCompNo = "";
+	int fiGdsTax, fiGdsZtax;
+	decimal fcGdsDanga1, fcGdsDanga2, fcGdsDanga3, fcGdsMech1, fcGdsMech2, fcGdsMech3;
+	decimal fcGdsSpMech1, fcGdsSpMech2, fcGdsSpMech3, fcGdsSome1, fcGdsSome2;
+	decimal fcGdsTsMech1, fcGdsTsMech2, fcGdsLtMech1;
+	string fsGdsLtMech01_Date = "", fsGdsLtMech02_Date = "", fsGdsLtMech03_Date = "", fsGdsLtMech04_Date = "", fsGdsLtMech05_Date = "";
+	decimal fcGdsLtMech01_Su, fcGdsLtMech02_Su, fcGdsLtMech03_Su, fcGdsLtMech04_Su, fcGdsLtMech05_Su;
+	decimal fcGdsLtMech01_Danga, fcGdsLtMech02_Danga, fcGdsLtMech03_Danga, fcGdsLtMech04_Danga, fcGdsLtMech05_Danga;
+	decimal fcGdsSu, fcGdsBox, fcGdsEa, fcGdsDanga, fcGdsHab, fcGdsGdanga, fcGdsGum, fcGdsBuga, fcGdsNtx, fcGdsZtax;
+	decimal fcGdsWdanga, fcGdsIik, fcGdsChaek, fcGdsWonga, fcGdsIrt1, fcGdsIrt2, fcGdsExchg, fcGdsBanpum;
+	int fiGdsChaekChk, fiGdsBanpum;
+
 	public JmnChit()
 	{
 		InitializeComponent();
 
 		_bleManager = Shiny.Hosting.Host.GetService<IBleManager>();  
+		ListView1.ItemTemplate = new DataTemplate(new ChitRowTemplate().LoadDataTemplate);
 		Com.GiFrmJmnChit = 0;
 		ChtNoEtr.IsEnabled = false;
 		ftFormControlResize();
@@ -322,7 +345,7 @@ public partial class JmnChit : ContentPage
 	// Environment Read
 	private void ftReadEnvironment_Form()
 	{
-		Com.gtReadEnvironment_Valbetor();
+		Com.gtReadEnvironment_Cpt();
 		if (Com.GiWelderixChtPrint == 1) {
 			this.ChtPrintChk.IsChecked = true;
 		} else {
@@ -339,7 +362,7 @@ public partial class JmnChit : ContentPage
 		} else {
 			Com.GiWelderixChtPrint = 0;
 		}
-		Com.gtWriteEnvironment_Valbetor();
+		Com.gtWriteEnvironment_Cpt();
 	}
 
 
@@ -348,7 +371,7 @@ public partial class JmnChit : ContentPage
 	{
 		Tos.gtToastMessage("등록");
 		// The date is taken from the picker now, and a new slip number is assigned only at Write.
-		var oDate = this.ChtDateDpk.Date;
+		var oDate = this.ChtDateDpk.Date ?? DateTime.Today;
 		this.ChtDeleteChk.IsChecked = false;
 		this.fiChitEdit             = 1;
 		this.WelderixInsertBtn.IsEnabled = false;
@@ -389,6 +412,8 @@ public partial class JmnChit : ContentPage
 				Cht.Mip.GiTcdIO       = Dfn.GiCdeTrsIO;
 				Cht.Mip.GsTcdName     = Dfn.GsCdeTrsName;
 				Cht.Mip.GsTcdPsn      = Dfn.GsCdeTrsPsn;
+				Cht.Mip.GiTcdSel1     = Dfn.GiCdeTrsSel1;
+				Cht.Mip.GiTcdSel2     = Dfn.GiCdeTrsSel2;
 				Cht.Mip.GoPsnNo       = Dfn.GoCdeTrsPsnNo;
 				Cht.Mip.GcPsnKey      = Dfn.GcCdeTrsPsnKey;
 				Cht.Mip.GsPsnName     = Dfn.GsCdeTrsPsnName;
@@ -622,10 +647,13 @@ public partial class JmnChit : ContentPage
 	}
 
 
-	// Click [Print]
-	private void WelderixPrintBtn_Clicked(object sender, EventArgs e)
+	// Click [Print]: 인쇄설정 (Prt.gtPrintMchChit 가 읽는 선택)
+	async private void WelderixPrintBtn_Clicked(object sender, EventArgs e)
 	{
 		this.ChtDeleteChk.IsChecked = false;
+		if (Com.GiFrmPrtSets == 0) {
+			await Navigation.PushModalAsync(new PrtSets());
+		}
 	}
 
 
@@ -679,6 +707,24 @@ public partial class JmnChit : ContentPage
 		Sel.GsPsnHelpString      = sStr;
 		await Navigation.PushModalAsync(new PsnHelp());
 		this.ChtPsnBtn.IsEnabled = true;
+	}
+
+
+	// Click [수금], [할인], [수량], [박스], [낱개], [단가], [금액]: 그 제목 (ClassId) 의 키보드
+	private void ChtKeyboardBtn_Clicked(object sender, EventArgs e)
+	{
+		if (Com.GiFrmWelderixKeyboard == 0) {
+			ftWelderixKeyboardCalling(((Button)sender).ClassId);
+		}
+	}
+
+
+	// WelderixKeyboard 호출: 결과는 OnAppearing 에서 제목별로 받는다.
+	async private void ftWelderixKeyboardCalling(string sTitle)
+	{
+		Sel.GsWelderixKeyboardCall  = "JmnChit";
+		Sel.GsWelderixKeyboardTitle = sTitle;
+		await Navigation.PushModalAsync(new WelderixKeyboard());
 	}
 
 

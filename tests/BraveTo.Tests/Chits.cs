@@ -20,6 +20,7 @@ public static class Chits
             Cht.Mig[i + 1].GcMcgSu = lines[i].su;
             Cht.Mig[i + 1].GcMcgDanga = lines[i].danga;
             Cht.Mig[i + 1].GcMcgHab = lines[i].su * lines[i].danga;
+            Cht.Mig[i + 1].GcMcgGum = lines[i].su * lines[i].danga;
             Cht.Mip.GcMctHab += lines[i].su * lines[i].danga;
         }
         Cht.Mip.GcMctDc = dc; Cht.Mip.GcMctJikup = jikup;

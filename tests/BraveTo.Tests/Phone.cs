@@ -7,6 +7,8 @@ public static class Phone
 {
     sealed class EmptyApp : Application
     {
+        public EmptyApp() => DependencyService.Register<IMessage, ToastMessage>();
+
         protected override Window CreateWindow(IActivationState activationState) => new(new ContentPage());
     }
 
@@ -19,10 +21,23 @@ public static class Phone
 
     public static HeadlessHost Host => host.Value;
 
+    // Each test starts on the first page: what an earlier test left open is closed, alerts are dismissed, page flags cleared.
+    public static HeadlessHost Reset()
+    {
+        foreach (var alert in Host.Alerts.Where(a => !a.Result.Task.IsCompleted)) alert.SetResult(false);
+        Host.Dispatcher.Run(async () =>
+        {
+            while (Host.Window.Navigation.ModalStack.Count > 0) await Host.Window.Navigation.PopModalAsync();
+        });
+        Com.gtFormClearFlg();
+        return Host;
+    }
+
     // Logs on with the seed account through the LogOn page, then takes the state MainPage sets (GiLogOn 2).
     public static HeadlessHost LogOn()
     {
         TestServer.Connect();
+        Reset();
         Com.GiLogOn = 0;
         Host.Open(new LogOn());
         Host.Type("LogIDEtr", "demo");

@@ -3,7 +3,7 @@ namespace BraveTo.Tests;
 // LogOn, the help pages and the small pages, each opened the way its caller opens it, on the headless phone.
 public class SmallPageTests
 {
-    readonly BraveTo.Host.HeadlessHost phone = Phone.Host;
+    readonly BraveTo.Host.HeadlessHost phone = Phone.Reset();
 
     public SmallPageTests()
     {
