@@ -22,6 +22,7 @@ public class LookupPageTests
     {
         _ = chits.Value;
         Com.GsDateFm = "2026-08-10";
+        Com.GiYear = 2026; Com.GiMon = 8; Com.GiDay = 10;
         Com.GcPsnKey = 0;
         Com.GsPsnName = "";
         Com.GiFrmJumunBalju = 0;
@@ -43,6 +44,8 @@ public class LookupPageTests
         phone.Open(new JmnList());
         Assert.Equal("발주전표조회", phone.View<Button>("WelderixTitleBtn").Text);
         Assert.Equal(("0001  21 마바식품", "001 108,000"), (Rows()[0].Text1, Rows()[0].Text2));
+        phone.Pick("ListView1", 1);
+        Assert.Equal(("발주전표등록", "1"), (phone.View<Button>("WelderixTitleBtn").Text, phone.View<Entry>("ChtNoEtr").Text));
         Close();
 
         phone.Open(new MipList());
