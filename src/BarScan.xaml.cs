@@ -60,6 +60,7 @@ public partial class BarScan : ContentPage
         // Every control field is null until this runs, so all the visibility settings below must
         // come after it.
         InitializeComponent();
+        Com.GiFrmBarScan = 0;
         WelderixBottomBtn.IsVisible = false;
         ChtGdsClsBtn.IsVisible = false;
         ListView1.IsVisible = true;
@@ -264,16 +265,16 @@ public partial class BarScan : ContentPage
     async void BarScanBtn_Clicked(System.Object? sender, System.EventArgs e)
     {
 
-        // Only Code128 barcodes are decoded; other symbologies are ignored.
+        // Code128 and the EAN-13 / EAN-8 barcodes goods carry are decoded; other symbologies are ignored.
         ContentPage page = new()
         {
             BackgroundColor = Colors.Transparent,
-            Content = new ZXing.Net.Maui.Controls.CameraBarcodeReaderView
+            Content = BarScanView = new ZXing.Net.Maui.Controls.CameraBarcodeReaderView
             {
                 IsTorchOn = false, // iOS와 Android만
                 Options = new ZXing.Net.Maui.BarcodeReaderOptions
                 {
-                    Formats = ZXing.Net.Maui.BarcodeFormat.Code128,
+                    Formats = ZXing.Net.Maui.BarcodeFormat.Code128 | ZXing.Net.Maui.BarcodeFormat.Ean13 | ZXing.Net.Maui.BarcodeFormat.Ean8,
                     AutoRotate = true,
                     Multiple = true
                 }

@@ -2,6 +2,8 @@
 // answer, and the named font sizes a platform would give.
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls.Internals;
+using NameScope = Microsoft.Maui.Controls.Internals.NameScope;
+using System.Reflection;
 using Microsoft.Maui.Handlers;
 
 namespace BraveTo.Host;
@@ -78,7 +80,11 @@ public sealed class HeadlessHost
     public Page TopPage => Window.Navigation.ModalStack.LastOrDefault() ?? Window.Page;
 
     // What a user does to the page on top, by the view's name.
-    public T View<T>(string name) where T : Element => TopPage.FindByName<T>(name) ?? throw new InvalidOperationException("no view " + name);
+    // XAML names first, then the fields of a page built in code.
+    public T View<T>(string name) where T : Element =>
+        (NameScope.GetNameScope(TopPage) != null ? TopPage.FindByName<T>(name) : null)
+        ?? TopPage.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(TopPage) as T
+        ?? throw new InvalidOperationException("no view " + name);
     public void Open(Page page) => Dispatcher.Run(() => Window.Navigation.PushModalAsync(page));
     public void Tap(string name) => Dispatcher.Run(() => View<Button>(name).SendClicked());
     public void Type(string name, string text) => Dispatcher.Run(() =>
@@ -95,6 +101,14 @@ public sealed class HeadlessHost
     {
         var list = View<ListView>(name);
         list.SelectedItem = list.ItemsSource.Cast<object>().ElementAt(row - 1);
+    });
+
+    // The camera on the top page reads a code.
+    public void Scan(string code) => Dispatcher.Run(() =>
+    {
+        var camera = TopPage.GetVisualTreeDescendants().OfType<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>().FirstOrDefault()
+                     ?? throw new InvalidOperationException("no camera on the page");
+        camera.Detect(code);
     });
 
     // Answers the alert or action sheet waiting longest with the text of one of its buttons.
