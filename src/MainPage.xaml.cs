@@ -915,7 +915,7 @@ public partial class MainPage : ContentPage
 	{
 		DateTime dFm;
 
-		dFm = WelderixDateDpk.Date;
+		dFm = WelderixDateDpk.Date ?? DateTime.Today;
 		// The picked date becomes the working date string, and the derived date fields are
 		// refreshed from it.
 		Com.GsDateFm = Com.gsGetDate_Fm(dFm.Year, dFm.Month, dFm.Day);

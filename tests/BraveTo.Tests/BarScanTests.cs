@@ -29,7 +29,7 @@ public class BarScanTests
     public void AChitIsBuiltByScanningWrittenChangedAndDeleted()
     {
         Chits.Write(2026, 9, 30, 2, 101, 201, 0, 0, (303, 1, 5700));   // 식용유's last price to 가나마트
-        phone.Open(new BarScan());
+        phone.Tap("BarScanBtn");
         Camera("8801043014816");
         Assert.Equal(("신라면", "980", "1"), (phone.View<Label>("ChtGdsNameLbl").Text, phone.View<Label>("ChtGdsDangaLbl").Text, phone.View<Entry>("ChtGdsEaEtr").Text));
         phone.Type("ChtGdsBoxEtr", "2");

@@ -2,7 +2,7 @@ using BraveTo.Host;
 
 namespace BraveTo.Tests;
 
-// JmnChit, opened as MainPage opens it (paid user set by the test), on the work date 2026-09-01.
+// JmnChit, opened through MainPage's buttons (paid user set by the test), on the work date 2026-09-01.
 public class JmnChitTests
 {
     readonly HeadlessHost phone = Phone.LogOn();
@@ -10,8 +10,6 @@ public class JmnChitTests
     public JmnChitTests()
     {
         Com.GiLogPay = 1;
-        Com.GiFrmJmnChit_Run = 0;
-        Com.GiFrmJumunBalju = 0;
         Com.GiYear = 2026; Com.GiMon = 9; Com.GiDay = 1;
         Com.GsDateFm = "2026-09-01";
         Com.GoPsnNo = 1;
@@ -34,7 +32,7 @@ public class JmnChitTests
     [Fact]
     public void AnOrderIsEnteredWrittenAndReadBack()
     {
-        phone.Open(new JmnChit());
+        phone.Tap("JmnChitBtn");
         phone.Tap("WelderixInsertBtn");
         Assert.Equal(("김영업", "가나마트"), (Text("ChtPsnNameLbl"), Text("ChtTrsNameLbl")));
         phone.Tap("ChtGdsEditBtn");
@@ -66,7 +64,7 @@ public class JmnChitTests
 
     void OpenChit(string date, string io, int chitNo)
     {
-        Com.GiFrmJmnChit_Run = 1;
+        Com.GiFrmJmnChit_Run = 1;   // as JmnList opens a chit
         Com.GsFrmJmnChit_Date = date;
         Com.GsFrmJmnChit_IO = io;
         Com.GsFrmJmnChit_Chit = chitNo.ToString();
@@ -122,7 +120,7 @@ public class JmnChitTests
     [Fact]
     public void CancelDropsTheChitAndRestoreBringsTheDraftBack()
     {
-        phone.Open(new JmnChit());
+        phone.Tap("JmnChitBtn");
         phone.Tap("WelderixInsertBtn");
         phone.Tap("ChtGdsEditBtn");
         phone.Tap("ChtGdsInsertBtn");
@@ -149,9 +147,8 @@ public class JmnChitTests
     [Fact]
     public void APurchaseOrderKeepsItsCaptionsAndIsWrittenAsKind4()
     {
-        Com.GiFrmJumunBalju = 1;
         Com.GoTrsNo = 21;
-        phone.Open(new JmnChit());
+        phone.Tap("BalChitBtn");
         Assert.Equal(("발주전표등록", "매입처", "지급"), (phone.View<Button>("WelderixTitleBtn").Text, phone.View<Button>("ChtTrsBtn").Text, phone.View<Button>("ChtSugumBtn").Text));
         phone.Tap("WelderixInsertBtn");
         Assert.Equal("매입처", phone.View<Button>("ChtTrsBtn").Text);
@@ -177,7 +174,7 @@ public class JmnChitTests
         foreach (int printer in new[] { 0, 1 })
         {
             Sel.GiPrinterSelect = printer;
-            phone.Open(new JmnChit());
+            phone.Tap("JmnChitBtn");
             phone.Tap("WelderixPrintBtn");
             Assert.IsType<PrtSets>(phone.TopPage);
             phone.Tap("WelderixEnterBtn");
@@ -213,7 +210,7 @@ public class JmnChitTests
         var console = new StringWriter();
         var stdout = Console.Out;
         Console.SetOut(console);
-        phone.Open(new JmnChit());
+        phone.Tap("JmnChitBtn");
         phone.Tap("WelderixInsertBtn");
         phone.Tap("ChtGdsEditBtn");
         phone.Tap("ChtGdsInsertBtn");

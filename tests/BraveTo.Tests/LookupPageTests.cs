@@ -2,7 +2,7 @@ using BraveTo.Host;
 
 namespace BraveTo.Tests;
 
-// The menu's lookup pages, opened as MainPage opens them after a logon, on chits written here through Dfn (August 2026).
+// The menu's lookup pages, opened through MainPage's buttons after a logon, on chits written here through Dfn (August 2026).
 public class LookupPageTests
 {
     static readonly Lazy<bool> chits = new(() =>
@@ -21,6 +21,7 @@ public class LookupPageTests
     public LookupPageTests()
     {
         _ = chits.Value;
+        Com.GiLogPay = 1;   // 주문 / 발주 lists and summaries are for paid users
         Com.GsDateFm = "2026-08-10";
         Com.GiYear = 2026; Com.GiMon = 8; Com.GiDay = 10;
         Com.GcPsnKey = 0;
@@ -31,28 +32,23 @@ public class LookupPageTests
     List<Lit.ListItem> Rows() => phone.View<ListView>("ListView1").ItemsSource.Cast<Lit.ListItem>().ToList();
     string Sum() => phone.View<Label>("SumLbl").Text;
 
-    void Close()
-    {
-        while (phone.TopPage is not ContentPage { Title: "" } && phone.Window.Navigation.ModalStack.Count > 0)
-            phone.Tap("WelderixExitBtn");
-    }
+    void Close() => Phone.Reset();
 
     [Fact]
     public void ChitListsShowTheDaysChitsAndOpenThem()
     {
-        Com.GiFrmJumunBalju = 1;
-        phone.Open(new JmnList());
+        phone.Tap("BalListBtn");
         Assert.Equal("발주전표조회", phone.View<Button>("WelderixTitleBtn").Text);
         Assert.Equal(("0001  21 마바식품", "001 108,000"), (Rows()[0].Text1, Rows()[0].Text2));
         phone.Pick("ListView1", 1);
         Assert.Equal(("발주전표등록", "1"), (phone.View<Button>("WelderixTitleBtn").Text, phone.View<Entry>("ChtNoEtr").Text));
         Close();
 
-        phone.Open(new MipList());
+        phone.Tap("MipListBtn");
         Assert.Single(Rows());
         Close();
 
-        phone.Open(new MchList());
+        phone.Tap("MchListBtn");
         Assert.Equal(2, Rows().Count);
         Assert.Equal("전표 2건   합계 53,600", Sum());
         phone.Pick("ListView1", 1);
@@ -64,7 +60,7 @@ public class LookupPageTests
     [Fact]
     public void GoodsSummariesTotalEachItem()
     {
-        phone.Open(new MchGlst());
+        phone.Tap("MchGlstBtn");
         phone.Date("EdDateDpk", new DateTime(2026, 8, 11));
         Assert.Equal(3, Rows().Count);
         Assert.Equal("1-1-1 신라면 120g\n수량 50 (1/10)", Rows()[0].Text1);
@@ -72,7 +68,7 @@ public class LookupPageTests
         Assert.Equal("합계  수량 58   금액 65,600", Sum());
         Close();
 
-        phone.Open(new JmnGlst());
+        phone.Tap("JmnGlstBtn");
         Assert.Equal("합계  수량 12   금액 7,200", Sum());
         Close();
     }
@@ -80,14 +76,14 @@ public class LookupPageTests
     [Fact]
     public void DailyTotalsShowEachDay()
     {
-        phone.Open(new MchIlbo());
+        phone.Tap("MchIlboBtn");
         phone.Date("EdDateDpk", new DateTime(2026, 8, 11));
         Assert.Equal(["001 53,600", "002 12,000"], Rows().Select(r => r.Text2));
         Assert.Equal("2026-08-10  2건\n할인 600  수금 20,000", Rows()[0].Text1);
         Assert.Equal("합계 3건  65,600  할인 600  수금 25,000", Sum());
         Close();
 
-        phone.Open(new MipIlbo());
+        phone.Tap("MipIlboBtn");
         Assert.Equal("합계 1건  70,000  할인 0  지급 30,000", Sum());
         Close();
     }
@@ -97,14 +93,14 @@ public class LookupPageTests
     {
         Com.GcPsnKey = 102;
         Com.GsPsnName = "이배달";
-        phone.Open(new MchMisu());
+        phone.Tap("MchMisuBtn");
         Assert.Equal("매출미수현황 [이배달]", phone.View<Button>("WelderixTitleBtn").Text);
         Assert.Equal(("12  다라식당", "001 23,000"), (Rows()[0].Text1, Rows()[0].Text2));
         Assert.Equal("거래처 1곳   합계 23,000", Sum());
         Close();
 
         Com.GcPsnKey = 0;
-        phone.Open(new MipMiji());
+        phone.Tap("MipMijiBtn");
         Assert.Contains(Rows(), r => r.Text1 == "21  마바식품" && r.Text2.EndsWith(" 60,000"));
         Close();
     }
@@ -115,8 +111,7 @@ public class LookupPageTests
         Com.GoTrsNo = 12;
         Com.GsDateFm = "2026-08-11";
         Sel.GiPrinterSelect = 0;
-        Com.GiFrmMchWnjg_Run = 0;
-        phone.Open(new MchWnjg());
+        phone.Tap("MchWnjgBtn");
         Assert.Equal("다라식당", phone.View<Label>("TrsNameLbl").Text);
         Assert.Equal(["001 0", "002 23,000", "003 30,000"], Rows().Select(r => r.Text2));
         Assert.EndsWith("현잔액 30,000", Sum());
@@ -126,8 +121,7 @@ public class LookupPageTests
         Close();
 
         Com.GoTrsNo = 21;
-        Com.GiFrmMipWnjg_Run = 0;
-        phone.Open(new MipWnjg());
+        phone.Tap("MipWnjgBtn");
         Assert.Equal(["001 20,000", "002 60,000"], Rows().Select(r => r.Text2));
         Close();
     }
@@ -135,7 +129,7 @@ public class LookupPageTests
     [Fact]
     public void TheLedgerOpensFromAChitForItsCustomer()
     {
-        phone.Open(new MchList());
+        phone.Tap("MchListBtn");
         phone.Pick("ListView1", 1);
         phone.Tap("ChtDetailBtn");
         Assert.IsType<MchWnjg>(phone.TopPage);
@@ -143,7 +137,7 @@ public class LookupPageTests
         Assert.EndsWith("현잔액 23,000", Sum());
         Close();
 
-        phone.Open(new MipList());
+        phone.Tap("MipListBtn");
         phone.Pick("ListView1", 1);
         phone.Tap("ChtDetailBtn");
         Assert.IsType<MipWnjg>(phone.TopPage);
@@ -154,7 +148,7 @@ public class LookupPageTests
     [Fact]
     public void GdsListFindsGoodsAndShowsOne()
     {
-        phone.Open(new GdsList());
+        phone.Tap("GdsListBtn");
         phone.Type("GdsSeekEtr", "라면");
         Assert.Equal("001 1,000", Rows().Single().Text2);
         phone.Pick("ListView1", 1);
@@ -165,7 +159,7 @@ public class LookupPageTests
     [Fact]
     public void TrsListFollowsTheConditionsSetInTrsSelt()
     {
-        phone.Open(new TrsList());
+        phone.Tap("TrsListBtn");
         Assert.Equal(3, Rows().Count);
         phone.Tap("WelderixSeekBtn");
         phone.Type("TrsNameEtr", "마바");
@@ -179,7 +173,7 @@ public class LookupPageTests
     [Fact]
     public void GdsSeekShowsOneItemsSalesByCustomer()
     {
-        phone.Open(new GdsSeek());
+        phone.Tap("GdsSeekBtn");
         phone.Tap("GdsHelpBtn");
         phone.Type("HelpSeekEtr", "라면");
         phone.Pick("ListView1", 1);
@@ -192,7 +186,7 @@ public class LookupPageTests
     [Fact]
     public void PsnMechTotalsEachSalesperson()
     {
-        phone.Open(new PsnMech());
+        phone.Tap("PsnMechBtn");
         phone.Date("EdDateDpk", new DateTime(2026, 8, 11));
         Assert.Equal(("1  김영업  2건\n수금 25,000", "001 55,600"), (Rows()[0].Text1, Rows()[0].Text2));
         Assert.Equal("합계  매출 65,600   수금 25,000", Sum());

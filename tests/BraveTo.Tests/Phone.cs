@@ -2,22 +2,14 @@ using BraveTo.Host;
 
 namespace BraveTo.Tests;
 
-// The headless phone, started once per test run; until the app's own start is joined it shows an empty first page.
+// The headless phone running the app (MauiProgram), started once per test run.
 public static class Phone
 {
-    sealed class EmptyApp : Application
+    static readonly Lazy<HeadlessHost> host = new(() =>
     {
-        public EmptyApp() => DependencyService.Register<IMessage, ToastMessage>();
-
-        protected override Window CreateWindow(IActivationState activationState) => new(new ContentPage());
-    }
-
-    static readonly Lazy<HeadlessHost> host = new(() => HeadlessHost.Start(() =>
-    {
-        var builder = MauiApp.CreateBuilder();
-        builder.UseMauiApp<EmptyApp>();
-        return builder.Build();
-    }));
+        _ = TestServer.Port;   // the app's requests go to the stand-in server from the start
+        return HeadlessHost.Start(MauiProgram.CreateMauiApp);
+    });
 
     public static HeadlessHost Host => host.Value;
 
@@ -33,18 +25,15 @@ public static class Phone
         return Host;
     }
 
-    // Logs on with the seed account through the LogOn page, then takes the state MainPage sets (GiLogOn 2).
+    // Logs on with the seed account through MainPage's 로그온 button; MainPage then takes GiLogOn to 2.
     public static HeadlessHost LogOn()
     {
         TestServer.Connect();
         Reset();
         Com.GiLogOn = 0;
-        Host.Open(new LogOn());
+        Host.Tap("LogOnBtn");
         Host.Type("LogIDEtr", "demo");
         Host.Type("LogPassEtr", "1234");
-        Com.GiLogOn = 2;
-        Com.GiWelderixGdsDangaNot = 0;
-        Com.GiWelderixTrsViewNot = 0;
         return Host;
     }
 }
