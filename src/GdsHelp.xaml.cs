@@ -5,9 +5,8 @@ namespace BraveTo;
 /// 한 줄을 누르면 Sel.GiGdsHelpFlg = 1, Sel.GcGdsHelpGdsNo / GdsKey 로 돌려주고, "복수" 를 체크하면 누른 줄들을
 /// 표시했다가 "선택" 에서 Sel.GiGdsHelpFlg = 2, Sel.GiGdsHelpSelCnt, Sel.GcGdsHelpSelGdsNo/Key[1..] 로 돌려준다.
 /// </summary>
-public partial class GdsHelp : ContentPage
+public partial class GdsHelp : ListPage
 {
-    List<Lit.ListItem> items = [];
     decimal[] fcGdsNo = new decimal[5001];
     decimal[] fcGdsKey = new decimal[5001];
     int[] fiGdsSel = new int[5001];
@@ -16,7 +15,6 @@ public partial class GdsHelp : ContentPage
     {
         InitializeComponent();
 
-        ListView1.ItemTemplate = new DataTemplate(new JmnChit.ChitRowTemplate().LoadDataTemplate);
         Com.GiFrmGdsHelp = 0;
         ftFormControlResize();
     }
@@ -31,11 +29,6 @@ public partial class GdsHelp : ContentPage
             HelpSeekEtr.Text = Sel.GsGdsHelpString;
             ftDisplayList();
         }
-    }
-
-    protected override bool OnBackButtonPressed()  // android back key
-    {
-        return true;
     }
 
     private void HelpSeekBtn_Clicked(object sender, EventArgs e)
@@ -59,23 +52,23 @@ public partial class GdsHelp : ContentPage
             fcGdsKey[i] = Str.gcValue(Str.GsSplitStr1[2]);
             fiGdsSel[i] = 0;
             cPrice = Sel.GiGdsHelpIO == 1 ? Str.gcValue(Str.GsSplitStr1[5]) : (Com.GiWelderixGdsDangaNot == 0 ? Str.gcValue(Str.GsSplitStr1[6]) : 0);
-            items.Add(new Lit.ListItem(Val.gsNos334(Val.gsNos10c(fcGdsNo[i], 0), 1) + Str.gsChr(10) + Str.gsTrim(Str.GsSplitStr1[3]) + " " + Str.gsTrim(Str.GsSplitStr1[4]),
-                                       Val.gsNos03i(i, 0) + " " + Val.gsCurToStr140(cPrice, 1)));
+            ftListAdd(Val.gsNos334(Val.gsNos10c(fcGdsNo[i], 0), 1) + Str.gsChr(10) + Str.gsTrim(Str.GsSplitStr1[3]) + " " + Str.gsTrim(Str.GsSplitStr1[4]),
+                      Val.gsCurToStr140(cPrice, 1));
         }
-        ListView1.ItemsSource = items;
+        ftListShow(ListView1);
     }
 
     private void ListView1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
     {
-        if (e.SelectedItem is not Lit.ListItem item) return;
-        int i = Str.giValue(Str.gsLeft(item.Text2, 3));
+        int i = giListRow(e.SelectedItem);
+        if (i == 0) return;
         if (HelpMultiChk.IsChecked)
         {
             // 복수선택: 누를 때마다 표시 (✓) 를 켜고 끈다.
             fiGdsSel[i] = 1 - fiGdsSel[i];
+            var item = items[i - 1];
             items[i - 1] = new Lit.ListItem(fiGdsSel[i] == 1 ? "✓ " + item.Text1 : Str.gsMid(item.Text1, 3, 0), item.Text2);
-            ListView1.ItemsSource = null;
-            ListView1.ItemsSource = items;
+            ftListShow(ListView1);
             return;
         }
         Sel.GcGdsHelpGdsNo = fcGdsNo[i];

@@ -4,7 +4,7 @@ namespace BraveTo;
 /// 단가선택: 상품 (Sel.GcGdsPriceGdsKey) 의 기준단가, 거래처 (Sel.GcGdsPriceTrsKey) 단가와 최근 거래 단가를 보이고,
 /// 고른 단가를 Sel.GiGdsPriceFlg = 1, Sel.GcGdsPricePrice 로 돌려준다. Sel.GiGdsPriceIO 1 = 매출 쪽, 0 = 매입 쪽.
 /// </summary>
-public partial class GdsPrice : ContentPage
+public partial class GdsPrice : ListPage
 {
     decimal[] fcPrice = new decimal[21];
 
@@ -12,7 +12,6 @@ public partial class GdsPrice : ContentPage
     {
         InitializeComponent();
 
-        ListView1.ItemTemplate = new DataTemplate(new JmnChit.ChitRowTemplate().LoadDataTemplate);
         Com.GiFrmGdsPrice = 0;
         ftFormControlResize();
     }
@@ -28,21 +27,16 @@ public partial class GdsPrice : ContentPage
         }
     }
 
-    protected override bool OnBackButtonPressed()  // android back key
-    {
-        return true;
-    }
-
     private void ftDisplayList()
     {
-        var items = new List<Lit.ListItem>();
+        items = [];
         int iMech = Sel.GiGdsPriceIO;
 
         void ftAdd(string sTitle, decimal cPrice)
         {
             if (cPrice == 0 || items.Count >= 20) return;
             fcPrice[items.Count + 1] = cPrice;
-            items.Add(new Lit.ListItem(sTitle, Val.gsNos03i(items.Count + 1, 0) + " " + Val.gsCurToStr140(cPrice, 0)));
+            ftListAdd(sTitle, Val.gsCurToStr140(cPrice, 0));
         }
 
         Dfn.gsReadGdsCode(Str.gsCStr(Sel.GcGdsPriceGdsKey, 0, 0), Sel.GcGdsPriceTrsKey, 1);
@@ -69,13 +63,14 @@ public partial class GdsPrice : ContentPage
         ftAdd("최종3 " + Dfn.GsGdsLtMech03_Date + " (" + Val.gsCurToStr122Int(Dfn.GcGdsLtMech03_Su, 0) + ")", Dfn.GcGdsLtMech03_Danga);
         ftAdd("최종4 " + Dfn.GsGdsLtMech04_Date + " (" + Val.gsCurToStr122Int(Dfn.GcGdsLtMech04_Su, 0) + ")", Dfn.GcGdsLtMech04_Danga);
         ftAdd("최종5 " + Dfn.GsGdsLtMech05_Date + " (" + Val.gsCurToStr122Int(Dfn.GcGdsLtMech05_Su, 0) + ")", Dfn.GcGdsLtMech05_Danga);
-        ListView1.ItemsSource = items;
+        ftListShow(ListView1);
     }
 
     private void ListView1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
     {
-        if (e.SelectedItem is not Lit.ListItem item) return;
-        Sel.GcGdsPricePrice = fcPrice[Str.giValue(Str.gsLeft(item.Text2, 3))];
+        int i = giListRow(e.SelectedItem);
+        if (i == 0) return;
+        Sel.GcGdsPricePrice = fcPrice[i];
         Sel.GiGdsPriceFlg = 1;
         ftFormClose();
     }

@@ -4,16 +4,14 @@ namespace BraveTo;
 /// 검품수정: 상품 (번호 또는 바코드) 과 수량 (음수는 반품) 을 여러 줄 받아, 확인에서
 /// Sel.GiJmnEditFlg = 1, Sel.GiJmnEditGdsCnt, Sel.GcJmnEditGdsKey/GdsSu/GsJmnEditGdsName/GdsKyg[1..] 로 돌려준다.
 /// </summary>
-public partial class JmnEdit : ContentPage
+public partial class JmnEdit : ListPage
 {
-    List<Lit.ListItem> items = [];
     decimal fcGdsKey;
 
     public JmnEdit()
     {
         InitializeComponent();
 
-        ListView1.ItemTemplate = new DataTemplate(new JmnChit.ChitRowTemplate().LoadDataTemplate);
         Com.GiFrmJmnEdit = 0;
         ftFormControlResize();
     }
@@ -28,11 +26,6 @@ public partial class JmnEdit : ContentPage
             Sel.GiJmnEditGdsCnt = 0;
             if (Sel.GsJmnEditTrsName != "") WelderixTitleBtn.Text = "검품수정 (" + Sel.GsJmnEditTrsName + ")";
         }
-    }
-
-    protected override bool OnBackButtonPressed()  // android back key
-    {
-        return true;
     }
 
     // 상품번호 (10 자리까지) 를 먼저, 없으면 바코드로 찾는다.
@@ -68,9 +61,8 @@ public partial class JmnEdit : ContentPage
         Sel.GcJmnEditGdsSu[i] = cSu;
         Sel.GsJmnEditGdsName[i] = Cde.Gds.GsGcdName;
         Sel.GsJmnEditGdsKyg[i] = Cde.Gds.GsGcdKyg;
-        items.Add(new Lit.ListItem(Cde.Gds.GsGcdName + " " + Cde.Gds.GsGcdKyg, Val.gsNos03i(i, 0) + " " + Val.gsCurToStr122Int(cSu, 0)));
-        ListView1.ItemsSource = null;
-        ListView1.ItemsSource = items;
+        ftListAdd(Cde.Gds.GsGcdName + " " + Cde.Gds.GsGcdKyg, Val.gsCurToStr122Int(cSu, 0));
+        ftListShow(ListView1);
 
         fcGdsKey = 0;
         GdsNoEtr.Text = "";
@@ -81,8 +73,8 @@ public partial class JmnEdit : ContentPage
     // 줄을 누르면 그 줄을 뺀다.
     private void ListView1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
     {
-        if (e.SelectedItem is not Lit.ListItem item) return;
-        int i = Str.giValue(Str.gsLeft(item.Text2, 3));
+        int i = giListRow(e.SelectedItem);
+        if (i == 0) return;
         for (int j = i; j < Sel.GiJmnEditGdsCnt; j++)
         {
             Sel.GcJmnEditGdsKey[j] = Sel.GcJmnEditGdsKey[j + 1];
@@ -93,8 +85,7 @@ public partial class JmnEdit : ContentPage
         }
         items.RemoveAt(Sel.GiJmnEditGdsCnt - 1);
         Sel.GiJmnEditGdsCnt--;
-        ListView1.ItemsSource = null;
-        ListView1.ItemsSource = items;
+        ftListShow(ListView1);
     }
 
     private void WelderixEnterBtn_Clicked(object sender, EventArgs e)

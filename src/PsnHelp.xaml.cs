@@ -4,7 +4,7 @@ namespace BraveTo;
 /// 담당자도움: Sel.GsPsnHelpString (비어 있으면 전부) 에 맞는 담당자를 보이고, 고른 담당자를
 /// Sel.GiPsnHelpFlg = 1, Sel.GoPsnHelpPsnNo, Sel.GcPsnHelpPsnKey 로 부른 페이지 (Sel.GsPsnHelpCall) 에 돌려준다.
 /// </summary>
-public partial class PsnHelp : ContentPage
+public partial class PsnHelp : ListPage
 {
     int[] foPsnNo = new int[5001];
     decimal[] fcPsnKey = new decimal[5001];
@@ -13,7 +13,6 @@ public partial class PsnHelp : ContentPage
     {
         InitializeComponent();
 
-        ListView1.ItemTemplate = new DataTemplate(new JmnChit.ChitRowTemplate().LoadDataTemplate);
         Com.GiFrmPsnHelp = 0;
         ftFormControlResize();
     }
@@ -30,11 +29,6 @@ public partial class PsnHelp : ContentPage
         }
     }
 
-    protected override bool OnBackButtonPressed()  // android back key
-    {
-        return true;
-    }
-
     private void HelpSeekBtn_Clicked(object sender, EventArgs e)
     {
         ftDisplayList();
@@ -44,7 +38,7 @@ public partial class PsnHelp : ContentPage
     private void ftDisplayList()
     {
         string sStr = Str.gsTrim(HelpSeekEtr.Text ?? "");
-        var items = new List<Lit.ListItem>();
+        items = [];
         int iCnt = DfnP.giSelect("Select PcdNo, PcdKey, PcdName, PcdMbTele From PsnCode " +
                                  " Where (@p1=『』 Or PcdName Like @p2 Or PcdNo=@p3) Order By PcdNo",
                                  sStr, "%" + sStr + "%", Str.goValue06(sStr));
@@ -53,16 +47,15 @@ public partial class PsnHelp : ContentPage
             DfnP.giSelectRow(i);
             foPsnNo[i] = Str.goValue(Str.GsSplitStr1[1]);
             fcPsnKey[i] = Str.gcValue(Str.GsSplitStr1[2]);
-            items.Add(new Lit.ListItem(Str.gsOStr(foPsnNo[i], 0, 0) + "  " + Str.gsTrim(Str.GsSplitStr1[3]),
-                                       Val.gsNos03i(i, 0) + " " + Str.gsTrim(Str.GsSplitStr1[4])));
+            ftListAdd(Str.gsOStr(foPsnNo[i], 0, 0) + "  " + Str.gsTrim(Str.GsSplitStr1[3]), Str.gsTrim(Str.GsSplitStr1[4]));
         }
-        ListView1.ItemsSource = items;
+        ftListShow(ListView1);
     }
 
     private void ListView1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
     {
-        if (e.SelectedItem is not Lit.ListItem item) return;
-        int i = Str.giValue(Str.gsLeft(item.Text2, 3));
+        int i = giListRow(e.SelectedItem);
+        if (i == 0) return;
         Sel.GoPsnHelpPsnNo = foPsnNo[i];
         Sel.GcPsnHelpPsnKey = fcPsnKey[i];
         Sel.GiPsnHelpFlg = 1;

@@ -5,7 +5,7 @@ namespace BraveTo;
 /// Sel.GiTrsHelpFlg = 1, Sel.GoTrsHelpTrsNo, Sel.GcTrsHelpTrsKey, Sel.GiTrsHelpIO 로 돌려준다.
 /// "담당 거래처만 조회" (GiWelderixPsnTrss) 나 거래처보기제한 (GiWelderixTrsViewNot) 이면 Sel.GcTrsHelpPsnKey 의 거래처만.
 /// </summary>
-public partial class TrsHelp : ContentPage
+public partial class TrsHelp : ListPage
 {
     int[] foTrsNo = new int[5001];
     decimal[] fcTrsKey = new decimal[5001];
@@ -15,7 +15,6 @@ public partial class TrsHelp : ContentPage
     {
         InitializeComponent();
 
-        ListView1.ItemTemplate = new DataTemplate(new JmnChit.ChitRowTemplate().LoadDataTemplate);
         Com.GiFrmTrsHelp = 0;
         ftFormControlResize();
     }
@@ -33,11 +32,6 @@ public partial class TrsHelp : ContentPage
         }
     }
 
-    protected override bool OnBackButtonPressed()  // android back key
-    {
-        return true;
-    }
-
     private void HelpSeekBtn_Clicked(object sender, EventArgs e)
     {
         ftDisplayList();
@@ -48,7 +42,7 @@ public partial class TrsHelp : ContentPage
     {
         string sStr = Str.gsTrim(HelpSeekEtr.Text ?? "");
         decimal cPsnKey = (Com.GiWelderixPsnTrss == 1 || Com.GiWelderixTrsViewNot == 1) ? Sel.GcTrsHelpPsnKey : 0;
-        var items = new List<Lit.ListItem>();
+        items = [];
         int iCnt = DfnP.giSelect("Select TcdNo, TcdKey, TcdIO, TcdName, TcdPsn, TcdTele1 From TrsCode " +
                                  " Where (@p1=『』 Or TcdName Like @p2 Or TcdPsn Like @p2 Or TcdNo=@p3)" + (cPsnKey != 0 ? " And TcdPsnKey=@p4" : "") + " Order By TcdNo",
                                  sStr, "%" + sStr + "%", Str.goValue06(sStr), cPsnKey);
@@ -58,16 +52,15 @@ public partial class TrsHelp : ContentPage
             foTrsNo[i] = Str.goValue(Str.GsSplitStr1[1]);
             fcTrsKey[i] = Str.gcValue(Str.GsSplitStr1[2]);
             fiTrsIO[i] = Str.giValue(Str.GsSplitStr1[3]);
-            items.Add(new Lit.ListItem(Str.gsOStr(foTrsNo[i], 0, 0) + "  " + Str.gsTrim(Str.GsSplitStr1[4]),
-                                       Val.gsNos03i(i, 0) + " " + Str.gsTrim(Str.GsSplitStr1[5]) + " " + Str.gsTrim(Str.GsSplitStr1[6])));
+            ftListAdd(Str.gsOStr(foTrsNo[i], 0, 0) + "  " + Str.gsTrim(Str.GsSplitStr1[4]), Str.gsTrim(Str.GsSplitStr1[5]) + " " + Str.gsTrim(Str.GsSplitStr1[6]));
         }
-        ListView1.ItemsSource = items;
+        ftListShow(ListView1);
     }
 
     private void ListView1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
     {
-        if (e.SelectedItem is not Lit.ListItem item) return;
-        int i = Str.giValue(Str.gsLeft(item.Text2, 3));
+        int i = giListRow(e.SelectedItem);
+        if (i == 0) return;
         Sel.GoTrsHelpTrsNo = foTrsNo[i];
         Sel.GcTrsHelpTrsKey = fcTrsKey[i];
         Sel.GiTrsHelpIO = fiTrsIO[i];
