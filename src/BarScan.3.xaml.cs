@@ -121,7 +121,7 @@ public partial class BarScan : ContentPage
             Tos.gtToastMessage("매출자, 매출처 확인 !");
             return;
         }
-        if (Cht.Mip.GcMctHab == 0 && fiGetLineCount() == 0) return;
+        if (fiGetLineCount() == 0) return;
         Cht.Mip.GiMctYear = fiYear;
         Cht.Mip.GiMctMon = fiMon;
         Cht.Mip.GiMctDay = fiDay;
