@@ -45,17 +45,10 @@ public partial class GdsSeek : ListPage
         }
     }
 
-    // 상품번호 (10 자리까지) 를 먼저, 없으면 바코드로 찾는다.
     private void GdsNoEtr_Completed(object sender, EventArgs e)
     {
-        string sStr = Str.gsGetNumber(GdsNoEtr.Text ?? "", 0);
-        decimal cGdsNo = Str.giLen(sStr) <= 10 ? Str.gcValue(sStr) : 0;
-        if (cGdsNo == 0 || Dfn.gcGsNoToGsKey(cGdsNo) == 0)
-        {
-            Dfn.gcGsNoToGsKey(Dfn.gcReadGdsCode_Bar(sStr));
-        }
-        fcGdsKey = Dfn.GcCdeGdsKey;
-        GdsNameLbl.Text = Dfn.GsCdeGdsName + " " + Dfn.GsCdeGdsKyg;
+        fcGdsKey = gcReadGdsNoBar(GdsNoEtr.Text, 0);
+        GdsNameLbl.Text = fcGdsKey != 0 ? Cde.Gds.GsGcdName + " " + Cde.Gds.GsGcdKyg : "";
         ftDisplayList();
     }
 

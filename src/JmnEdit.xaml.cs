@@ -28,23 +28,16 @@ public partial class JmnEdit : ListPage
         }
     }
 
-    // 상품번호 (10 자리까지) 를 먼저, 없으면 바코드로 찾는다.
     private void GdsNoEtr_Completed(object sender, EventArgs e)
     {
-        string sStr = Str.gsGetNumber(GdsNoEtr.Text ?? "", 0);
-        decimal cGdsNo = Str.giLen(sStr) <= 10 ? Str.gcValue(sStr) : 0;
         fcGdsKey = 0;
-        if (sStr == "") return;
-        if (cGdsNo == 0 || Dfn.gsReadGdsCode(Str.gsCStr(cGdsNo, 0, 0), Sel.GcJmnEditTrsKey) == "")
+        if (Str.gsTrim(GdsNoEtr.Text ?? "") == "") return;
+        fcGdsKey = gcReadGdsNoBar(GdsNoEtr.Text, Sel.GcJmnEditTrsKey);
+        if (fcGdsKey == 0)
         {
-            cGdsNo = Dfn.gcReadGdsCode_Bar(sStr);
-            if (cGdsNo == 0 || Dfn.gsReadGdsCode(Str.gsCStr(cGdsNo, 0, 0), Sel.GcJmnEditTrsKey) == "")
-            {
-                Tos.gtToastMessage("상품없음 !");
-                return;
-            }
+            Tos.gtToastMessage("상품없음 !");
+            return;
         }
-        fcGdsKey = Cde.Gds.GcGcdKey;
         WelderixTitleBtn.Text = Cde.Gds.GsGcdName + " " + Cde.Gds.GsGcdKyg;
         GdsSuEtr.Focus();
     }

@@ -30,6 +30,19 @@ public class ListPage : ContentPage
         return oItem is Lit.ListItem item ? Str.giValue(Str.gsLeft(item.Text2, 3)) : 0;
     }
 
+    // 상품번호 (10 자리까지) 를 먼저, 없으면 바코드로 찾는다: Cde.Gds 를 채우고 상품키 (없으면 0) 를 돌려준다.
+    protected static decimal gcReadGdsNoBar(string sText, decimal cTrsKey)
+    {
+        string sStr = Str.gsGetNumber(sText ?? "", 0);
+        decimal cGdsNo = Str.giLen(sStr) <= 10 ? Str.gcValue(sStr) : 0;
+        if (cGdsNo == 0 || Dfn.gsReadGdsCode(Str.gsCStr(cGdsNo, 0, 0), cTrsKey) == "")
+        {
+            cGdsNo = Dfn.gcReadGdsCode_Bar(sStr);
+            if (cGdsNo == 0 || Dfn.gsReadGdsCode(Str.gsCStr(cGdsNo, 0, 0), cTrsKey) == "") return 0;
+        }
+        return Cde.Gds.GcGcdKey;
+    }
+
     protected static string gsDate8(DatePicker Dpk)
     {
         return Com.gsGetDateToDate8(Dpk.Date ?? DateTime.Today);
