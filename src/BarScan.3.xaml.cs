@@ -222,7 +222,7 @@ public partial class BarScan : ContentPage
         GdsDeleteChk.IsChecked = false;
         for (int j = i; j < 210; j++) Cht.Mig[j] = Cht.Mig[j + 1];
         Cht.Mig[210] = new Cht.TMipGods();
-        ftComputeTot();
+        JmnChit.gtComputeChitTot();
         ftDisplayLines();
     }
 
@@ -231,23 +231,6 @@ public partial class BarScan : ContentPage
         int n = 0;
         for (int i = 1; i <= 210; i++) if (Cht.Mig[i].GcMcgGdsKey != 0) n++;
         return n;
-    }
-
-    // 전표 합계 (JmnChit 의 ftComputeGdsEdit_Tot 처럼 줄의 공급가, 부가세, 면세, 영세를 더한다)
-    private void ftComputeTot()
-    {
-        Cht.Mip.GcMctGum = 0; Cht.Mip.GcMctBuga = 0; Cht.Mip.GcMctNtx = 0; Cht.Mip.GcMctZtax = 0; Cht.Mip.GcMctBanpum = 0;
-        for (int i = 1; i <= 210; i++)
-        {
-            if (Cht.Mig[i].GcMcgGdsKey == 0) continue;
-            Cht.Mip.GcMctGum += Cht.Mig[i].GcMcgGum;
-            Cht.Mip.GcMctBuga += Cht.Mig[i].GcMcgBuga;
-            Cht.Mip.GcMctNtx += Cht.Mig[i].GcMcgNtx;
-            Cht.Mip.GcMctZtax += Cht.Mig[i].GcMcgZtax;
-            if (Cht.Mig[i].GcMcgHab < 0) Cht.Mip.GcMctBanpum += Cht.Mig[i].GcMcgHab;
-        }
-        Cht.Mip.GcMctHab = Cht.Mip.GcMctGum + Cht.Mip.GcMctBuga + Cht.Mip.GcMctNtx + Cht.Mip.GcMctZtax;
-        Cht.Mip.GcMctMiji = Cht.Mip.GcMctHab - Cht.Mip.GcMctDc - Cht.Mip.GcMctJikup;
     }
 
     // 바코드 =============================================================
@@ -434,7 +417,7 @@ public partial class BarScan : ContentPage
         };
         Cht.Mig[i].GcMcgBuga = fiGdsTax == 0 ? Val.gcSub(cHab, Cht.Mig[i].GcMcgGum, 1) : 0;
         Cht.Mig[i].GcMcgGDanga = fiGdsTax == 0 ? Val.gcDiv(Cht.Mig[i].GcMcgGum, cSu, 0) : fcGdsDanga;
-        ftComputeTot();
+        JmnChit.gtComputeChitTot();
         ftGdsClear();
         ftDisplayLines();
         ChtGdsBarEtr.Focus();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Net.Http;
 
@@ -280,18 +281,13 @@ namespace BraveTo
             Cde.Gds.GcTpsMeip1 = C(25); Cde.Gds.GcTpsMeip2 = C(26); Cde.Gds.GcTpsMech1 = C(27); Cde.Gds.GcTpsMech2 = C(28);
             Cde.Gds.GiTgoMiSelt = I(29); Cde.Gds.GiTgoMcSelt = I(30);
 
-            // 이 거래처와의 최종 매입 (IO 1) / 매출 (IO 2) 일자와 단가: 최근 12 개월
-            string sEdDate = DateTime.Today.ToString("yyyyMMdd");
-            string sStDate = DateTime.Today.AddMonths(-12).ToString("yyyyMM") + "01";
-            int Cnt = giSelect("Select B.McgIO, B.McgDate, B.McgDanga From " + gsChitTable("MipChit", sStDate, sEdDate) + " A, " +
-                               gsChitTable("MipGods", sStDate, sEdDate) + " B Where " + ChitJoin +
-                               " And A.MctTrsKey=@p1 And B.McgGdsKey=@p2 And A.MctIO In (1,2) Order By B.McgDate Desc, B.McgChtNo Desc",
-                               TrsKey, Cde.Gds.GcGcdKey);
+            // 이 거래처와의 최종 매입 / 매출 일자와 단가
+            int Cnt = giSelectLastPrice("B.McgIO, B.McgDate, B.McgDanga", TrsKey, Cde.Gds.GcGcdKey, giLastPriceIO(1), giLastPriceIO(0));
             for (int i = Cnt; i >= 1; i--)
             {
                 giSelectRow(i);
-                if (I(1) == 1) { Cde.Gds.GsLmiDate = F(2); Cde.Gds.GcLmiDanga = C(3); }
-                if (I(1) == 2) { Cde.Gds.GsLmcDate = F(2); Cde.Gds.GcLmcDanga = C(3); }
+                if (I(1) == giLastPriceIO(1)) { Cde.Gds.GsLmiDate = F(2); Cde.Gds.GcLmiDanga = C(3); }
+                if (I(1) == giLastPriceIO(0)) { Cde.Gds.GsLmcDate = F(2); Cde.Gds.GcLmcDanga = C(3); }
             }
 
             r = r + "상품번호 : " + Val.gsNos334(Val.gsNos10c(Cde.Gds.GcGcdNo, 0), 1) + Str.gsChr(10);
@@ -491,12 +487,7 @@ namespace BraveTo
             string[] sDate = { "", "", "", "", "", "" };
             decimal[] cSu = new decimal[6];
             decimal[] cDanga = new decimal[6];
-            string sEdDate = DateTime.Today.ToString("yyyyMMdd");
-            string sStDate = DateTime.Today.AddMonths(-12).ToString("yyyyMM") + "01";
-            int Cnt = giSelect("Select B.McgDate, B.McgSu, B.McgDanga From " + gsChitTable("MipChit", sStDate, sEdDate) + " A, " +
-                               gsChitTable("MipGods", sStDate, sEdDate) + " B Where " + ChitJoin +
-                               " And A.MctTrsKey=@p1 And B.McgGdsKey=@p2 And A.MctIO=@p3 Order By B.McgDate Desc, B.McgChtNo Desc, B.McgSeq",
-                               TrsKey, GdsKey, JmnBal == 0 ? 2 : 1);
+            int Cnt = giSelectLastPrice("B.McgDate, B.McgSu, B.McgDanga", TrsKey, GdsKey, giLastPriceIO(JmnBal), giLastPriceIO(JmnBal));
             for (int i = 1; i <= Cnt && i <= 5; i++)
             {
                 giSelectRow(i);
@@ -509,6 +500,42 @@ namespace BraveTo
             Dfn.GsGdsLtMech03_Date = sDate[3]; Dfn.GcGdsLtMech03_Su = cSu[3]; Dfn.GcGdsLtMech03_Danga = cDanga[3];
             Dfn.GsGdsLtMech04_Date = sDate[4]; Dfn.GcGdsLtMech04_Su = cSu[4]; Dfn.GcGdsLtMech04_Danga = cDanga[4];
             Dfn.GsGdsLtMech05_Date = sDate[5]; Dfn.GcGdsLtMech05_Su = cSu[5]; Dfn.GcGdsLtMech05_Danga = cDanga[5];
+        }
+
+        // 최종 단가의 전표 구분 (JmnBal 0 = 매출 쪽, 1 = 매입 쪽): 매출 2 / 매입 1, 주문전표 상품가 조회면 주문 3 / 발주 4
+        static int giLastPriceIO(int JmnBal)
+        {
+            return Com.GiWelderixJmnGods == 1 ? 3 + JmnBal : 2 - JmnBal;
+        }
+
+        // 이 거래처와의 상품 거래 (전표 구분 iIO1, iIO2), 최근 것부터: 작업일자에서 가격조회 개월 수 (1/3/6/9/12) 전의
+        // 1 일부터. 가격조회 안함이면 읽지 않는다 (0 행).
+        static int giSelectLastPrice(string sCols, decimal TrsKey, decimal GdsKey, int iIO1, int iIO2)
+        {
+            int[] iMon = { 1, 3, 6, 9, 12 };
+            if (Com.GiWelderixGdsPNot == 1) return 0;
+            DateTime dEdDate = new DateTime(Com.GiYear, Com.GiMon, Com.GiDay);
+            string sEdDate = dEdDate.ToString("yyyyMMdd");
+            string sStDate = dEdDate.AddMonths(-iMon[Com.GiWelderixTrsPriceMon]).ToString("yyyyMM") + "01";
+            return giSelect("Select " + sCols + " From " + gsChitTable("MipChit", sStDate, sEdDate) + " A, " +
+                            gsChitTable("MipGods", sStDate, sEdDate) + " B Where " + ChitJoin +
+                            " And A.MctTrsKey=@p1 And B.McgGdsKey=@p2 And A.MctIO In (@p3,@p4) And B.McgDate>=@p5" +
+                            " Order By B.McgDate Desc, B.McgChtNo Desc, B.McgSeq", TrsKey, GdsKey, iIO1, iIO2, sStDate);
+        }
+
+        /// <summary>
+        /// 다중 선택 검색: 빈칸으로 나눈 낱말마다 sCols 의 어느 하나에 들어 있어야 한다는 조건 (" And (... Like @pN Or ...) ...").
+        /// 낱말 값 ("%낱말%") 은 oPrm 뒤에 더하고, @p 번호는 그 자리를 따른다.
+        /// </summary>
+        public static string gsSeekWords(string sSeek, List<object> oPrm, params string[] sCols)
+        {
+            string r = "";
+            foreach (string sWord in sSeek.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            {
+                oPrm.Add("%" + sWord + "%");
+                r = r + " And (" + string.Join(" Or ", Array.ConvertAll(sCols, sCol => sCol + " Like @p" + Str.gsIStr(oPrm.Count, 0, 0))) + ")";
+            }
+            return r;
         }
 
         // ================================================================

@@ -37,14 +37,24 @@ public partial class GdsHelp : ListPage
     }
 
     // 이름, 규격의 일부, 상품번호 또는 바코드. 단가는 매출 (GiGdsHelpIO 1) 이면 매출가, 매입이면 매입가 (단가보기 허용일 때).
+    // 상품 회사번호 우선 검색이면 회사번호로 찾은 상품이 있을 때 그것만, 상품 최종매출일자 순서면 이 거래처
+    // (Sel.GcGdsHelpTrsKey) 에 마지막으로 판 날이 최근인 상품부터 (판 적 없는 상품은 뒤에 상품번호 순).
     private void ftDisplayList()
     {
         string sStr = Str.gsTrim(HelpSeekEtr.Text ?? "");
         decimal cPrice;
+        List<object> oPrm = [];
+        string sWhere = gsGdsSeekWhere(sStr, oPrm);
+        oPrm.Add(Sel.GcGdsHelpTrsKey);
+        string sSelect = "Select GcdNo, GcdKey, GcdName, GcdKyg, GcdMech, GcdDanga From GdsCode Where ";
+        string sEdDate = DateTime.Today.ToString("yyyyMMdd");
+        string sOrder = " Order By " + (Com.GiWelderixGdsLtDate == 1 ? "(Select Max(B.McgDate) From " + DfnP.gsChitTable("MipChit", "20000101", sEdDate) + " A, " +
+                        DfnP.gsChitTable("MipGods", "20000101", sEdDate) + " B Where " + DfnP.ChitJoin + " And A.MctIO=2 And A.MctTrsKey=@p" +
+                        Str.gsIStr(oPrm.Count, 0, 0) + " And B.McgGdsKey=GdsCode.GcdKey) Desc, " : "") + "GcdNo";
+        int iCnt = 0;
         items = [];
-        int iCnt = DfnP.giSelect("Select GcdNo, GcdKey, GcdName, GcdKyg, GcdMech, GcdDanga From GdsCode " +
-                                 " Where (@p1=『』 Or GcdName Like @p2 Or GcdKyg Like @p2 Or GcdNo=@p3 Or GcdBarcode=@p1 Or GcdBoxBarcode=@p1) Order By GcdNo",
-                                 sStr, "%" + sStr + "%", Str.gcValue(Str.gsLeft(sStr, 10)));
+        if (Com.GiWelderixGdsComp == 1 && sStr != "") iCnt = DfnP.giSelect(sSelect + "GcdCompNo=@p1" + sOrder, oPrm.ToArray());
+        if (iCnt == 0) iCnt = DfnP.giSelect(sSelect + sWhere + sOrder, oPrm.ToArray());
         for (int i = 1; i <= iCnt && i <= 5000; i++)
         {
             DfnP.giSelectRow(i);

@@ -29,10 +29,9 @@ public partial class GdsList : ListPage
     private void WelderixSeekBtn_Clicked(object sender, EventArgs e)
     {
         string sStr = Str.gsTrim(GdsSeekEtr.Text ?? "");
+        List<object> oPrm = [];
         items = [];
-        int iCnt = DfnP.giSelect("Select GcdNo, GcdName, GcdKyg, GcdMech From GdsCode " +
-                                 " Where (@p1=『』 Or GcdName Like @p2 Or GcdKyg Like @p2 Or GcdNo=@p3 Or GcdBarcode=@p1 Or GcdBoxBarcode=@p1) Order By GcdNo",
-                                 sStr, "%" + sStr + "%", Str.gcValue(Str.gsLeft(sStr, 10)));
+        int iCnt = DfnP.giSelect("Select GcdNo, GcdName, GcdKyg, GcdMech From GdsCode Where " + gsGdsSeekWhere(sStr, oPrm) + " Order By GcdNo", oPrm.ToArray());
         for (int i = 1; i <= iCnt && i <= 5000; i++)
         {
             DfnP.giSelectRow(i);

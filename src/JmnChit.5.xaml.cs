@@ -161,11 +161,19 @@ public partial class JmnChit : ContentPage
         }
     }
 
+    void ftComputeGdsEdit_Tot()
+    {
+      gtComputeChitTot();
+
+      // Refreshes the displayed totals only after every total field has been set.
+      ftDisplayJmnChit_Hab();
+    }
+
     /// <summary>
     /// Rebuilds the slip totals in Cht.Mip from rows 1..210, skipping rows whose goods key is 0.
-    /// Row 0 is never read, so the rows are used as 1-based.
+    /// Row 0 is never read, so the rows are used as 1-based. BarScan totals its chit here too.
     /// </summary>
-    void ftComputeGdsEdit_Tot()
+    public static void gtComputeChitTot()
     {
       int liLine;
 
@@ -231,9 +239,6 @@ public partial class JmnChit : ContentPage
       if (lcTPp1 >  1000)  lcTPp1 =  1000;
 
       Cht.Mip.GcMctIrt2 = lcTPp1;
-
-      // Refreshes the displayed totals only after every total field has been set.
-      ftDisplayJmnChit_Hab();
     }
 
     /// <summary>

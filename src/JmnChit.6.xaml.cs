@@ -309,18 +309,11 @@ public partial class JmnChit : ContentPage
         }
     }
     /// <summary>
-    /// Sends the text, as code page 949 bytes, to the Bluetooth printer chosen in the settings
-    /// (Com.GsBtPrtMacAddr).
+    /// Sends the text to the Bluetooth printer chosen in the settings (Prt.gtPrintBluetooth).
     /// </summary>
-    async void ftPrintString(string PrtStr)
+    void ftPrintString(string PrtStr)
     {
-        IPeripheral printer = _bleManager?.GetKnownPeripheral(Com.GsBtPrtMacAddr);
-        if (printer == null)
-        {
-            Tos.gtToastMessage("프린터연결오류 [" + Com.GsBtPrtName + "]");
-            return;
-        }
-        await printer.WriteAsync(Tec.gtStringToKsByte(PrtStr));
+        Prt.gtPrintBluetooth(_bleManager, PrtStr);
     }
 
     /// <summary>

@@ -54,8 +54,8 @@ public partial class JmnGlst : ListPage
         int iCnt = DfnP.giSelect("Select IsNull(G.GcdNo,0), IsNull(G.GcdName,『』), IsNull(G.GcdKyg,『』), IsNull(G.GcdBoxSu,0), Sum(B.McgSu), Sum(B.McgHab) " +
                                  " From " + DfnP.gsChitTable("MipChit", sStDate, sEdDate) + " A Join " + DfnP.gsChitTable("MipGods", sStDate, sEdDate) + " B On " + DfnP.ChitJoin +
                                  " Left Join GdsCode G On G.GcdKey=B.McgGdsKey Where A.MctIO=@p1 And A.MctDate>=@p2 And A.MctDate<=@p3" +
-                                 (Com.GcPsnKey != 0 ? " And A.MctPsnKey=@p4" : "") +
-                                 " Group By G.GcdNo, G.GcdName, G.GcdKyg, G.GcdBoxSu Order By G.GcdNo", fiIO, sStDate, sEdDate, Com.GcPsnKey);
+                                 (gcPsnKey() != 0 ? " And A.MctPsnKey=@p4" : "") +
+                                 " Group By G.GcdNo, G.GcdName, G.GcdKyg, G.GcdBoxSu Order By G.GcdNo", fiIO, sStDate, sEdDate, gcPsnKey());
         for (int i = 1; i <= iCnt && i <= 5000; i++)
         {
             DfnP.giSelectRow(i);

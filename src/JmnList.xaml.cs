@@ -41,6 +41,11 @@ public partial class JmnList : ListPage
             fiFrm = 1;
             ftDisplayList();
         }
+        else if (fiIO >= 3)
+        {
+            // 여기서 연 JmnChit 이 닫히면 (고치거나 지운 전표가 있을 수 있으니) 다시 조회
+            ftDisplayList();
+        }
     }
 
     private void WelderixSeekBtn_Clicked(object sender, EventArgs e)
@@ -55,7 +60,7 @@ public partial class JmnList : ListPage
         items = [];
         int iCnt = DfnP.giSelect("Select A.MctChtNo, IsNull(C.TcdNo,0), IsNull(C.TcdName,『』), A.MctHab From " + DfnP.gsChitTable("MipChit", fsDate, fsDate) + " A " +
                                  " Left Join TrsCode C On C.TcdKey=A.MctTrsKey Where A.MctDate=@p1 And A.MctIO=@p2" +
-                                 (Com.GcPsnKey != 0 ? " And A.MctPsnKey=@p3" : "") + " Order By A.MctChtNo", fsDate, fiIO, Com.GcPsnKey);
+                                 (gcPsnKey() != 0 ? " And A.MctPsnKey=@p3" : "") + " Order By A.MctChtNo", fsDate, fiIO, gcPsnKey());
         for (int i = 1; i <= iCnt && i <= 5000; i++)
         {
             DfnP.giSelectRow(i);

@@ -43,6 +43,15 @@ public class ListPage : ContentPage
         return Cde.Gds.GcGcdKey;
     }
 
+    // 상품 검색 조건 (@p1..@p3 을 oPrm 에 넣는다): 이름, 규격의 일부, 상품번호 또는 바코드.
+    // 상품명,규격 다중 선택이면 낱말이 여럿일 때 낱말마다 이름이나 규격에 들어 있는 상품.
+    protected static string gsGdsSeekWhere(string sStr, List<object> oPrm)
+    {
+        oPrm.AddRange([sStr, "%" + sStr + "%", Str.gcValue(Str.gsLeft(sStr, 10))]);
+        if (Com.GiWelderixGdsSeek == 1 && Str.giPos(sStr, " ") > 0) return "1=1" + DfnP.gsSeekWords(sStr, oPrm, "GcdName", "GcdKyg");
+        return "(@p1=『』 Or GcdName Like @p2 Or GcdKyg Like @p2 Or GcdNo=@p3 Or GcdBarcode=@p1 Or GcdBoxBarcode=@p1)";
+    }
+
     protected static string gsDate8(DatePicker Dpk)
     {
         return Com.gsGetDateToDate8(Dpk.Date ?? DateTime.Today);
@@ -52,6 +61,12 @@ public class ListPage : ContentPage
     protected static string gsIOName(int iIO)
     {
         return iIO == 1 ? "매입" : iIO == 2 ? "매출" : iIO == 3 ? "주문" : "발주";
+    }
+
+    // 조회할 담당자: 거래처보기제한이면 늘 사용자, 아니면 메인화면에서 고른 담당자 (0 = 전부)
+    protected static decimal gcPsnKey()
+    {
+        return Com.GiWelderixTrsViewNot == 1 ? Com.GcUserKey : Com.GcPsnKey;
     }
 
     // 메인화면에서 고른 담당자가 있으면 그 담당자의 것만 (제목에 이름을 붙인다)

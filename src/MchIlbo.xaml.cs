@@ -54,8 +54,8 @@ public partial class MchIlbo : ListPage
         string sJikup = fiIO == 1 ? "지급 " : "수금 ";
         items = [];
         int iCnt = DfnP.giSelect("Select A.MctDate, Count(*), Sum(A.MctHab), Sum(A.MctDc), Sum(A.MctJikup) From " + DfnP.gsChitTable("MipChit", sStDate, sEdDate) + " A " +
-                                 " Where A.MctIO=@p1 And A.MctDate>=@p2 And A.MctDate<=@p3" + (Com.GcPsnKey != 0 ? " And A.MctPsnKey=@p4" : "") +
-                                 " Group By A.MctDate Order By A.MctDate", fiIO, sStDate, sEdDate, Com.GcPsnKey);
+                                 " Where A.MctIO=@p1 And A.MctDate>=@p2 And A.MctDate<=@p3" + (gcPsnKey() != 0 ? " And A.MctPsnKey=@p4" : "") +
+                                 " Group By A.MctDate Order By A.MctDate", fiIO, sStDate, sEdDate, gcPsnKey());
         for (int i = 1; i <= iCnt && i <= 5000; i++)
         {
             DfnP.giSelectRow(i);

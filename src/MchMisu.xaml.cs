@@ -51,7 +51,7 @@ public partial class MchMisu : ListPage
         decimal cSum = 0;
         string sDate = gsDate8(ChtDateDpk);
         items = [];
-        int iCnt = DfnP.giSelect("Select TcdKey, TcdNo, TcdName From TrsCode" + (Com.GcPsnKey != 0 ? " Where TcdPsnKey=@p1" : "") + " Order By TcdNo", Com.GcPsnKey);
+        int iCnt = DfnP.giSelect("Select TcdKey, TcdNo, TcdName From TrsCode" + (gcPsnKey() != 0 ? " Where TcdPsnKey=@p1" : "") + " Order By TcdNo", gcPsnKey());
         // 잔액 조회가 Str.GsSplitStr 를 덮어쓰므로 거래처를 먼저 옮겨 둔다.
         var trs = new List<(decimal cKey, string sName)>();
         for (int i = 1; i <= iCnt; i++)

@@ -1,3 +1,5 @@
+using Shiny.BluetoothLE;
+
 namespace BraveTo;
 
 /// <summary>
@@ -78,6 +80,12 @@ public partial class MchWnjg : ListPage
         Dfn.gtReadTrsCode(Str.goValue06(TrsNoEtr.Text ?? ""));
         fcTrsKey = Dfn.GcCdeTrsKey;
         TrsNameLbl.Text = Dfn.GsCdeTrsName;
+        // 거래처보기제한이면 다른 담당자의 거래처는 없는 것으로 (메인화면처럼)
+        if (Com.GiWelderixTrsViewNot == 1 && Com.GcUserKey != Dfn.GcCdeTrsPsnKey)
+        {
+            fcTrsKey = 0;
+            TrsNameLbl.Text = "";
+        }
     }
 
     private void WelderixSeekBtn_Clicked(object sender, EventArgs e)
@@ -137,6 +145,10 @@ public partial class MchWnjg : ListPage
         if (Prt.GsPrintString != "" && Sel.GiPrinterSelect == 0)
         {
             ftShowMessage(Prt.GsPrintString);
+        }
+        if (Prt.GsPrintString != "" && Sel.GiPrinterSelect > 0)
+        {
+            Prt.gtPrintBluetooth(Shiny.Hosting.Host.GetService<IBleManager>(), Prt.GsPrintString);
         }
     }
 

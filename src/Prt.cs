@@ -1,3 +1,5 @@
+using Shiny.BluetoothLE;
+
 namespace BraveTo;
 
 public static class Prt
@@ -8,6 +10,21 @@ public static class Prt
 
   public static int GiPrintChtDam, GiPrintChtTrs, GiPrintChtBar, GiPrintChtBarSel, GiPrintChtTax, GiPrintChtSome, GiPrintChtMisu, GiPrintChtBank, GiPrintChtSign;
   public static int GiPrintJmnMisu, GiPrintGdsLine, GiPrintChtPage;
+
+  /// <summary>
+  /// Sends the text, as code page 949 bytes, to the Bluetooth printer chosen in the settings
+  /// (Com.GsBtPrtMacAddr). JmnChit and the ledgers (MchWnjg / MipWnjg) print through this.
+  /// </summary>
+  public static async void gtPrintBluetooth(IBleManager bleManager, string PrtStr)
+  {
+    IPeripheral printer = bleManager?.GetKnownPeripheral(Com.GsBtPrtMacAddr);
+    if (printer == null)
+    {
+      Tos.gtToastMessage("프린터연결오류 [" + Com.GsBtPrtName + "]");
+      return;
+    }
+    await printer.WriteAsync(Tec.gtStringToKsByte(PrtStr));
+  }
 
   /* 
      [매입명세표]

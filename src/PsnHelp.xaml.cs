@@ -34,14 +34,14 @@ public partial class PsnHelp : ListPage
         ftDisplayList();
     }
 
-    // 이름의 일부 또는 번호
+    // 이름의 일부 또는 번호; 거래처보기제한이면 사용자 (Com.GcUserKey) 만
     private void ftDisplayList()
     {
         string sStr = Str.gsTrim(HelpSeekEtr.Text ?? "");
         items = [];
         int iCnt = DfnP.giSelect("Select PcdNo, PcdKey, PcdName, PcdMbTele From PsnCode " +
-                                 " Where (@p1=『』 Or PcdName Like @p2 Or PcdNo=@p3) Order By PcdNo",
-                                 sStr, "%" + sStr + "%", Str.goValue06(sStr));
+                                 " Where (@p1=『』 Or PcdName Like @p2 Or PcdNo=@p3)" + (Com.GiWelderixTrsViewNot == 1 ? " And PcdKey=@p4" : "") + " Order By PcdNo",
+                                 sStr, "%" + sStr + "%", Str.goValue06(sStr), Com.GcUserKey);
         for (int i = 1; i <= iCnt && i <= 5000; i++)
         {
             DfnP.giSelectRow(i);

@@ -3,7 +3,7 @@ namespace BraveTo;
 /// <summary>
 /// 거래처도움: Sel.GsTrsHelpString (비어 있으면 전부) 에 맞는 거래처를 보이고, 고른 거래처를
 /// Sel.GiTrsHelpFlg = 1, Sel.GoTrsHelpTrsNo, Sel.GcTrsHelpTrsKey, Sel.GiTrsHelpIO 로 돌려준다.
-/// "담당 거래처만 조회" (GiWelderixPsnTrss) 나 거래처보기제한 (GiWelderixTrsViewNot) 이면 Sel.GcTrsHelpPsnKey 의 거래처만.
+/// "담당 거래처만 조회" (GiWelderixPsnTrss) 면 Sel.GcTrsHelpPsnKey 의, 거래처보기제한 (GiWelderixTrsViewNot) 이면 사용자 (Com.GcUserKey) 의 거래처만.
 /// </summary>
 public partial class TrsHelp : ListPage
 {
@@ -37,15 +37,17 @@ public partial class TrsHelp : ListPage
         ftDisplayList();
     }
 
-    // 상호, 대표자의 일부 또는 번호
+    // 상호, 대표자의 일부 또는 번호; 거래처명 다중 선택이면 낱말이 여럿일 때 상호에 낱말이 다 들어 있는 거래처
     private void ftDisplayList()
     {
         string sStr = Str.gsTrim(HelpSeekEtr.Text ?? "");
-        decimal cPsnKey = (Com.GiWelderixPsnTrss == 1 || Com.GiWelderixTrsViewNot == 1) ? Sel.GcTrsHelpPsnKey : 0;
+        decimal cPsnKey = Com.GiWelderixTrsViewNot == 1 ? Com.GcUserKey : Com.GiWelderixPsnTrss == 1 ? Sel.GcTrsHelpPsnKey : 0;
+        List<object> oPrm = [sStr, "%" + sStr + "%", Str.goValue06(sStr), cPsnKey];
+        string sWhere = Com.GiWelderixTrsSeek == 1 && Str.giPos(sStr, " ") > 0 ? "1=1" + DfnP.gsSeekWords(sStr, oPrm, "TcdName")
+                      : "(@p1=『』 Or TcdName Like @p2 Or TcdPsn Like @p2 Or TcdNo=@p3)";
         items = [];
         int iCnt = DfnP.giSelect("Select TcdNo, TcdKey, TcdIO, TcdName, TcdPsn, TcdTele1 From TrsCode " +
-                                 " Where (@p1=『』 Or TcdName Like @p2 Or TcdPsn Like @p2 Or TcdNo=@p3)" + (cPsnKey != 0 ? " And TcdPsnKey=@p4" : "") + " Order By TcdNo",
-                                 sStr, "%" + sStr + "%", Str.goValue06(sStr), cPsnKey);
+                                 " Where " + sWhere + (cPsnKey != 0 ? " And TcdPsnKey=@p4" : "") + " Order By TcdNo", oPrm.ToArray());
         for (int i = 1; i <= iCnt && i <= 5000; i++)
         {
             DfnP.giSelectRow(i);

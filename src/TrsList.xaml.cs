@@ -46,8 +46,11 @@ public partial class TrsList : ListPage
 
     private void ftDisplayList()
     {
+        // 거래처명 다중 선택이면 TrsSelt 의 거래처명은 낱말마다 상호에서 찾는다
+        List<object> oPrm = [];
+        string sWords = Com.GiWelderixTrsSeek == 1 ? DfnP.gsSeekWords(Sel.GsTrsSeltTrsName, oPrm, "A.TcdName") : "";
         items = [];
-        int iCnt = DfnP.giSelect("Select A.TcdNo, A.TcdName, A.TcdPsn, A.TcdTele1 From TrsCode A Where 1=1 " + Sel.GsTrsSeltString + " Order By A.TcdNo");
+        int iCnt = DfnP.giSelect("Select A.TcdNo, A.TcdName, A.TcdPsn, A.TcdTele1 From TrsCode A Where 1=1 " + Sel.GsTrsSeltString + sWords + " Order By A.TcdNo", oPrm.ToArray());
         for (int i = 1; i <= iCnt && i <= 5000; i++)
         {
             DfnP.giSelectRow(i);

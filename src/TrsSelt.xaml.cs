@@ -411,8 +411,8 @@ public partial class TrsSelt : ContentPage
 			Sel.GsTrsSeltString = Sel.GsTrsSeltString + " And (A.TcdNo <= " + Str.gsOStr(foTrsSeltTrsEdNo, 0, 0) + ") ";
 		}
 
-		//' '거래처______Crystal   (거래처명_Where)
-		if (fsTrsSeltTrsName != "")
+		//' '거래처______Crystal   (거래처명_Where) (거래처명 다중 선택이면 TrsList 가 낱말마다 찾는다)
+		if (fsTrsSeltTrsName != "" && Com.GiWelderixTrsSeek != 1)
 		{
 			Sel.GsTrsSeltString = Sel.GsTrsSeltString + " And (A.TcdName Like 『%" + ftSqlText(fsTrsSeltTrsName) + "%』) ";
 		}

@@ -24,13 +24,13 @@ Insert Into TrsMast Values (203, 1, 20000);
 
 Insert Into GdsCode (GcdKey, GcdNo, GcdName, GcdKyg, GcdDanwi, GcdBarcode, GcdBoxBarcode, GcdBoxSu, GcdDanga, GcdTax,
     GcdMech, GcdMech2, GcdMech3, GcdMeipKey)
-    Values (301, 10010001, '신라면', '120g', '봉', '8801043014816', '18801043014813', 40, 700, 0, 1000, 950, 900, 203);
+    Values (301, 10010001, '신라면', '120g', '봉', '8801043014816', '8801043014813', 40, 700, 0, 1000, 950, 900, 203);
 Insert Into GdsCode (GcdKey, GcdNo, GcdName, GcdKyg, GcdDanwi, GcdBarcode, GcdBoxBarcode, GcdBoxSu, GcdDanga, GcdTax,
     GcdMech, GcdMech2, GcdMech3, GcdMeipKey)
     Values (302, 10010002, '생수', '2L', '병', '88012345', '', 6, 400, 1, 600, 580, 550, 203);
 Insert Into GdsCode (GcdKey, GcdNo, GcdName, GcdKyg, GcdDanwi, GcdBarcode, GcdBoxBarcode, GcdBoxSu, GcdDanga, GcdTax,
-    GcdMech, GcdMech2, GcdMech3, GcdMeipKey)
-    Values (303, 10020001, '식용유', '1.8L', '통', '8801007123457', '', 12, 4500, 0, 6000, 5800, 5500, 203);
+    GcdMech, GcdMech2, GcdMech3, GcdMeipKey, GcdCompNo)
+    Values (303, 10020001, '식용유', '1.8L', '통', '8801007123457', '', 12, 4500, 0, 6000, 5800, 5500, 203, '5501');
 Insert Into GdsCode (GcdKey, GcdNo, GcdName, GcdKyg, GcdDanwi, GcdBarcode, GcdBoxSu, GcdDanga, GcdTax, GcdMech, GcdMeipKey)
     Values (304, 20010000, '음료 분류', '', '', '', 0, 0, 0, 0, 0);
 Insert Into TrsPrice Values (201, 301, 0, 0, 980, 960);

@@ -75,4 +75,37 @@ public class BarScanTests
         phone.Tap("ChtExitBtn");
         Assert.Equal(0, Com.GiFrmBarScan);
     }
+
+    [Fact]
+    public void AReturnLineIsTotalledAsOnTheChitPage()
+    {
+        Com.GiDay = 2;
+        Com.GsDateFm = "2026-10-02";
+        phone.Tap("BarScanBtn");
+        Camera("88012345");
+        phone.Tap("ChtGdsChangeBtn");           // 반품
+        phone.Tap("ChtGdsEnterBtn");
+        phone.Tap("ChtInputBtn");
+
+        Dfn.gsReadMipChit("20261002", "주문", "1");
+        Assert.Equal((-600m, -600m, -600m), (Cht.Mip.GcMctHab, Cht.Mip.GcMctBanpum, Cht.Mip.GcMctPason));
+    }
+
+    [Fact]
+    public void TheBoxBarcodeGivesTheGoodsByTheBoxOnBothPages()
+    {
+        Com.GiWelderixGdsBar14 = 1;             // 박스바코드 우측 13자리
+        phone.Tap("JmnChitBtn");
+        phone.Tap("WelderixInsertBtn");
+        phone.Tap("ChtGdsEditBtn");
+        phone.Tap("ChtGdsInsertBtn");
+        phone.Type("ChtGdsNo0Etr", "18801043014813");
+        Assert.Equal(("신라면", "40"), (phone.View<Label>("ChtGdsNameLbl").Text, phone.View<Label>("ChtGdsBoxSuLbl").Text));
+        Phone.Reset();
+
+        phone.Tap("BarScanBtn");
+        Camera("18801043014813");
+        Com.GiWelderixGdsBar14 = 0;
+        Assert.Equal(("신라면", "40", "1"), (phone.View<Label>("ChtGdsNameLbl").Text, phone.View<Label>("ChtGdsBoxSuLbl").Text, phone.View<Entry>("ChtGdsBoxEtr").Text));
+    }
 }

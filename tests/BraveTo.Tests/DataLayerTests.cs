@@ -66,7 +66,7 @@ public class DataLayerTests
         Assert.Equal(0m, Cde.Gds.GcGcdKey);
 
         Assert.Equal(10010001m, Dfn.gcReadGdsCode_Bar("8801043014816"));
-        Assert.Equal(10010001m, Dfn.gcReadGdsCode_Bar("18801043014813"));
+        Assert.Equal(10010001m, Dfn.gcReadGdsCode_Bar("8801043014813"));
         Assert.Equal(10010002m, Dfn.gcReadGdsCode_Bar("88012345"));
         Assert.Equal(0m, Dfn.gcReadGdsCode_Bar("1234567890123"));
     }
@@ -133,6 +133,7 @@ public class DataLayerTests
         Dfn.gtGetTrsMeipMiji(201, "20260402");
         Assert.Equal((0m, 0, 0m), (Dfn.GcTrsMechCarry, Dfn.GiTrsMechCnt, Dfn.GcTrsMechNow));
 
+        Com.GiYear = 2026; Com.GiMon = 4; Com.GiDay = 30;
         Dfn.gtReadGdsPrice_Trs(302, 201, 0);
         Assert.Equal(("2026-04-02", 20m, 1000m, ""), (Dfn.GsGdsLtMech01_Date, Dfn.GcGdsLtMech01_Su, Dfn.GcGdsLtMech01_Danga, Dfn.GsGdsLtMech02_Date));
     }

@@ -205,6 +205,33 @@ public class JmnChitTests
     }
 
     [Fact]
+    public void TheLastPricesFollowThePriceSettings()
+    {
+        foreach (var (y, m, d, io, price) in new[] { (2027, 5, 20, 2, 590m), (2027, 6, 20, 2, 580m), (2028, 3, 20, 2, 570m), (2028, 6, 5, 2, 560m), (2028, 6, 10, 3, 555m) })
+            Chits.Write(y, m, d, io, 101, 202, 0, 0, (302, 1, price));   // 생수 to 다라식당
+        Com.GiYear = 2028; Com.GiMon = 6; Com.GiDay = 15;
+        Com.GsDateFm = "2028-06-15";
+        Com.GoTrsNo = 12;
+        phone.Tap("JmnChitBtn");
+        phone.Tap("WelderixInsertBtn");
+        phone.Tap("ChtGdsEditBtn");
+        phone.Tap("ChtGdsInsertBtn");
+        string Prices(int months, int jmnGods, int pNot)
+        {
+            (Com.GiWelderixTrsPriceMon, Com.GiWelderixJmnGods, Com.GiWelderixGdsPNot) = (months, jmnGods, pNot);
+            Line("1", "1", "2", "0", "1");
+            return string.Join(",", new[] { 1, 2, 3, 4 }.Select(i => phone.View<Button>($"ChtGdsLtMech0{i}Btn").Text)) + " " + Text("ChtGdsLtMech1Lbl");
+        }
+
+        Assert.Equal("2028-06-05,,, 560", Prices(0, 0, 0));                                   // 1 month
+        Assert.Equal("2028-06-05,2028-03-20,, 560", Prices(1, 0, 0));                         // 3 months
+        Assert.Equal("2028-06-05,2028-03-20,2027-06-20, 560", Prices(4, 0, 0));               // 12: not the 13-month-old
+        Assert.Equal("2028-06-10,,, 555", Prices(0, 1, 0));                                   // from the orders
+        Assert.Equal(",,, ", Prices(4, 0, 1));                                                // 가격조회 안함
+        (Com.GiWelderixTrsPriceMon, Com.GiWelderixJmnGods, Com.GiWelderixGdsPNot) = (0, 0, 0);
+    }
+
+    [Fact]
     public void ACategoryCannotBeTakenAsAGoodsItem()
     {
         var console = new StringWriter();

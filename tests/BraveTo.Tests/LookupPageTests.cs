@@ -115,6 +115,14 @@ public class LookupPageTests
         Assert.Equal("다라식당", phone.View<Label>("TrsNameLbl").Text);
         Assert.Equal(["001 0", "002 23,000", "003 30,000"], Rows().Select(r => r.Text2));
         Assert.EndsWith("현잔액 30,000", Sum());
+        string file = Path.Combine(Path.GetTempPath(), "braveto-printer-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("BRAVETO_PRINTER_FILE", file);
+        Com.GsBtPrtMacAddr = "00:11:22:33:44:55";
+        Sel.GiPrinterSelect = 1;
+        phone.Tap("WelderixPrintBtn");
+        Sel.GiPrinterSelect = 0;
+        Environment.SetEnvironmentVariable("BRAVETO_PRINTER_FILE", null);
+        Assert.True(SpinWait.SpinUntil(() => File.Exists(file) && Tec.gtByteToKsString(File.ReadAllBytes(file)).Contains("30,000"), 3000));
         phone.Tap("WelderixPrintBtn");
         Assert.Contains("매출처원장", phone.View<Label>("Memo1Lbl").Text);
         Assert.Contains("30,000", phone.View<Label>("Memo1Lbl").Text);
@@ -123,6 +131,44 @@ public class LookupPageTests
         Com.GoTrsNo = 21;
         phone.Tap("MipWnjgBtn");
         Assert.Equal(["001 20,000", "002 60,000"], Rows().Select(r => r.Text2));
+        Close();
+    }
+
+    [Fact]
+    public void TheTradeViewRestrictionHoldsOnThePagesMainPageOpens()
+    {
+        Com.GiWelderixTrsViewNot = 1;   // the user (김영업, 101) sees only their own salesperson, customers and chits
+        phone.Tap("PsnClearBtn");
+        phone.Tap("PsnHelpBtn");
+        Assert.Equal("1  김영업", Rows().Single().Text1);
+        Close();
+        phone.Tap("TrsHelpBtn");
+        Assert.Equal(["11  가나마트", "21  마바식품"], Rows().Select(r => r.Text1));
+        Close();
+        Com.GoTrsNo = 12;
+        phone.Tap("MchWnjgBtn");
+        Assert.Equal("", phone.View<Label>("TrsNameLbl").Text);
+        Close();
+        phone.Tap("MchListBtn");
+        Assert.Equal("전표 1건   합계 43,600", Sum());
+        Close();
+        phone.Tap("MchMisuBtn");
+        Com.GiWelderixTrsViewNot = 0;
+        Assert.DoesNotContain(Rows(), r => r.Text1 == "12  다라식당");
+        Close();
+    }
+
+    [Fact]
+    public void TheOrderListIsReadAgainWhenTheChitItOpenedCloses()
+    {
+        Chits.Write(2026, 8, 12, 3, 101, 202, 0, 0, (302, 1, 600));
+        Com.GsDateFm = "2026-08-12";
+        phone.Tap("JmnListBtn");
+        phone.Pick("ListView1", 1);
+        phone.Check("ChtDeleteChk");
+        phone.Tap("WelderixDeleteBtn");
+        Assert.IsType<JmnList>(phone.TopPage);
+        Assert.Empty(Rows());
         Close();
     }
 
@@ -153,6 +199,29 @@ public class LookupPageTests
         Assert.Equal("001 1,000", Rows().Single().Text2);
         phone.Pick("ListView1", 1);
         Assert.Contains("신라면", phone.View<Label>("Memo1Lbl").Text);
+        Close();
+
+        Com.GiWelderixGdsSeek = 1;   // 상품명,규격 다중 선택
+        phone.Tap("GdsListBtn");
+        phone.Type("GdsSeekEtr", "라면 120");
+        Com.GiWelderixGdsSeek = 0;
+        Assert.Equal("001 1,000", Rows().Single().Text2);
+        Close();
+    }
+
+    [Fact]
+    public void CustomerNamesAreSearchedWordByWord()
+    {
+        Com.GiWelderixTrsSeek = 1;   // 거래처명 다중 선택
+        phone.Type("TrsNoEtr", "가나 마트");
+        Assert.Equal("11  가나마트", Rows().Single().Text1);
+        Close();
+        phone.Tap("TrsListBtn");
+        phone.Tap("WelderixSeekBtn");
+        phone.Type("TrsNameEtr", "마 식");
+        phone.Tap("WelderixEnterBtn");
+        Com.GiWelderixTrsSeek = 0;
+        Assert.Equal("21  마바식품\n정대표", Rows().Single().Text1);
         Close();
     }
 

@@ -33,6 +33,31 @@ public class SmallPageTests
     }
 
     [Fact]
+    public void GdsHelpFollowsTheCompanyNumberWordAndLastSaleSettings()
+    {
+        Chits.Write(2029, 1, 1, 2, 101, 203, 0, 0, (303, 1, 6000));   // 식용유, the latest sale to 마바식품
+        Sel.GsGdsHelpCall = "JmnChit";
+        Sel.GiGdsHelpIO = 1;
+        Sel.GcGdsHelpTrsKey = 203;
+        string Names(string seek, int comp, int words, int ltDate)
+        {
+            (Com.GiWelderixGdsComp, Com.GiWelderixGdsSeek, Com.GiWelderixGdsLtDate) = (comp, words, ltDate);
+            Sel.GsGdsHelpString = seek;
+            phone.Open(new GdsHelp());
+            string names = string.Join(",", phone.View<ListView>("ListView1").ItemsSource.Cast<Lit.ListItem>().Select(r => r.Text1.Split('\n')[1]));
+            phone.Tap("WelderixExitBtn");
+            return names;
+        }
+
+        Assert.Equal(("식용유 1.8L", ""), (Names("5501", 1, 0, 0), Names("5501", 0, 0, 0)));
+        Assert.Equal("식용유 1.8L", Names("식용유", 1, 0, 0));
+        Assert.Equal(("신라면 120g", ""), (Names("라면 120", 0, 1, 0), Names("라면 120", 0, 0, 0)));
+        Assert.StartsWith("식용유 1.8L,", Names("", 0, 0, 1));
+        Assert.StartsWith("신라면 120g,", Names("", 0, 0, 0));
+        (Com.GiWelderixGdsComp, Com.GiWelderixGdsSeek, Com.GiWelderixGdsLtDate) = (0, 0, 0);
+    }
+
+    [Fact]
     public void GdsPriceReturnsThePickedPrice()
     {
         Sel.GsGdsPriceCall = "JmnChit";

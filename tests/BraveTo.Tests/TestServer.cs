@@ -23,7 +23,7 @@ public static class TestServer
 
     public static int Port => port.Value;
 
-    // The state a logon leaves for the data layer: the PHP path, the company connection and the seed account's ID.
+    // The state a logon leaves for the data layer: the PHP path, the company connection, the seed account's ID, today's work date.
     public static void Connect()
     {
         _ = Port;
@@ -32,5 +32,6 @@ public static class TestServer
         Com.GsConnect = "hh=127.0.0.1&hu=brave&hp=" + Uri.EscapeDataString("brave&pw") + "&hd=BraveDB";
         Com.GiWelderixMultiTable = 0;
         Com.GiWelderixGdsDangaNot = 0;
+        Com.gtGetNowDate();
     }
 }
