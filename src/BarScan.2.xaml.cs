@@ -17,9 +17,9 @@ namespace BraveTo
         public BarScan()
         {
             InitializeComponent();
-            // EntryVM comes from the provider returned by MauiProgram.CreateMauiApp(). GetService
+            // EntryVM comes from the running app's provider, so the page shares its state. GetService
             // returns null if EntryVM is not registered there, and the bindings depend on it.
-            IServiceProvider serviceProvider = MauiProgram.CreateMauiApp().Services;
+            IServiceProvider serviceProvider = IPlatformApplication.Current.Services;
             EntryVM = serviceProvider.GetService<EntryVM>();
             BindingContext = EntryVM;
         }
@@ -41,6 +41,7 @@ namespace BraveTo
                 Multiple = false,
             };
 
+            cameraBarcodeReader.BarcodesDetected -= CameraBarcodeReaderBarcodesDetected;
             cameraBarcodeReader.BarcodesDetected += CameraBarcodeReaderBarcodesDetected;
 
             cameraBarcodeReader.IsDetecting = true;
@@ -62,6 +63,7 @@ namespace BraveTo
                 TryDeblurred = true,
             };
 
+            cameraBarcodeReader.BarcodesDetected -= CameraBarcodeReaderBarcodesDetected2;
             cameraBarcodeReader.BarcodesDetected += CameraBarcodeReaderBarcodesDetected2;
 
             cameraBarcodeReader.IsDetecting = true;
@@ -123,7 +125,7 @@ namespace BraveTo
                 }
                 // A QR code is held in Text2 and scanning restarts with Type "QR2". The next code
                 // that is not QR, "88" or "DataM" is then paired with it.
-                if (Format.Contains("QRC"))
+                if (Format.Contains("QRC", StringComparison.OrdinalIgnoreCase))
                 {
                     Text2 = Text;
                     this.ScanBarcode("QR2");
@@ -144,7 +146,8 @@ namespace BraveTo
                         Index = EntryVM.ReceiveBIN.NameList.IndexOf(EntryVM.SP.ItemCname);
                     }
                     EntryVM.SP.BIN_Index = Index;
-                    EntryVM.SP.EdiPicker(EntryVM.ReceiveBIN.Show[Index]);
+                    if (Index != -1)
+                        EntryVM.SP.EdiPicker(EntryVM.ReceiveBIN.Show[Index]);
                     // After pairing, the camera stays on so the next label can be read.
                     this.KeepScanning();
                 }
@@ -165,7 +168,7 @@ namespace BraveTo
             Format = "";
             foreach (var first in e.Results)
             {
-                if (first.Format.ToString().Contains("QRC"))
+                if (first.Format.ToString().Contains("QRC", StringComparison.OrdinalIgnoreCase))
                 {
                     Text2 = first.Value;
 
@@ -202,7 +205,8 @@ namespace BraveTo
                         Index = EntryVM.ReceiveBIN.NameList.IndexOf(EntryVM.RC.ItemCname);
                     }
                     EntryVM.RC.BIN_Index = Index;
-                    EntryVM.RC.EdiPicker(EntryVM.ReceiveBIN.Show[Index]);
+                    if (Index != -1)
+                        EntryVM.RC.EdiPicker(EntryVM.ReceiveBIN.Show[Index]);
                     // CanReceive is keyed by the scanned code, so scanning the same code again
                     // replaces its entry.
                     EntryVM.CanReceive[Text] = EntryVM.RC;

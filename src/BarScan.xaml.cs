@@ -289,6 +289,8 @@ public partial class BarScan : ContentPage
 
         var bareventHandler = new EventHandler<ZXing.Net.Maui.BarcodeDetectionEventArgs>(async (_, e) =>
         {
+            // The first code read stops the camera, so later frames do not close the page again.
+            BarScanView.IsDetecting = false;
             // Detection can be raised off the UI thread, so closing the modal and showing the
             // popup are sent to the main thread.
             MainThread.BeginInvokeOnMainThread(async () =>

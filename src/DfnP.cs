@@ -90,8 +90,7 @@ namespace BraveTo
             Com.GsHttpErrMessage = "";
             httpClient = new HttpClient();
             InpStr = "http://api.example/" + sPhp + "?" + sQuery;
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             SP = Str.giPos(InStr, "~>");

@@ -491,8 +491,8 @@ namespace BraveTo
             // Tec methods do. Unlike gsMid, iPos here is a zero-based byte offset and iLen is a
             // byte count. With iLen of 0, everything from iPos to the end is returned.
             byte[] TestBytes = System.Text.Encoding.GetEncoding("korean").GetBytes(sStr);
-            if (TestBytes.Length < iLen)
-                iLen = TestBytes.Length;
+            if (TestBytes.Length - iPos < iLen)
+                iLen = TestBytes.Length - iPos;
             if (iLen == 0)
                 return System.Text.Encoding.GetEncoding("korean").GetString(TestBytes, iPos, TestBytes.Length - iPos);
             return System.Text.Encoding.GetEncoding("korean").GetString(TestBytes, iPos, iLen);
@@ -1127,6 +1127,24 @@ namespace BraveTo
             System.Text.Encoding e = System.Text.Encoding.GetEncoding(WIN949);
             sStrVal = e.GetBytes(sText);
             return sStrVal;
+        }
+
+        public static byte[] gtHttpGetBytes(System.Net.Http.HttpClient httpClient, string InpStr)
+        {
+            // 응답을 byte[]로 받고 httpClient 를 닫는다. 서버에 닿지 않으면 빈 byte[]: 부르는 쪽이
+            // "~>" 가 없는 응답으로 보고 수신오류 / 전송오류를 알린다.
+            byte[] bytes = [];
+            try
+            {
+                using System.Net.Http.HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
+                bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            }
+            catch (Exception oEr)
+            {
+                Com.GsErrMessage = oEr.Message;
+            }
+            httpClient.Dispose();
+            return bytes;
         }
     }
 

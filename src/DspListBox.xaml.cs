@@ -31,12 +31,14 @@ public partial class DspListBox : ContentPage
     private void WelderixExitBtn_Clicked(System.Object sender, System.EventArgs e)
     {
         WelderixExitBtn.IsEnabled = false;
+        WelderixBottomBtn.IsEnabled = false;
 
         ftFormClose();
     }
 
     private void WelderixBottomBtn_Clicked(System.Object sender, System.EventArgs e)
     {
+        WelderixExitBtn.IsEnabled = false;
         WelderixBottomBtn.IsEnabled = false;
 
         ftFormClose();

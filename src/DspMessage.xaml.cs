@@ -45,12 +45,14 @@ public partial class DspMessage : ContentPage
 /////////////////////////////////////////////////////////////////////////////////////////////
 	private void WelderixExitBtn_Clicked(object sender, EventArgs e)
 	{
-		// Disabling the button first keeps a second tap from popping the modal stack twice.
+		// Disabling both buttons first keeps a second tap from popping the modal stack twice.
 		WelderixExitBtn.IsEnabled = false;
+		WelderixBottomBtn.IsEnabled = false;
         ftFormClose();
     }
     private void WelderixBottomBtn_Clicked(object sender, EventArgs e)
     {
+        WelderixExitBtn.IsEnabled = false;
         WelderixBottomBtn.IsEnabled = false;
         ftFormClose();
     }

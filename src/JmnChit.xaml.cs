@@ -506,6 +506,10 @@ public partial class JmnChit : ContentPage
 				this.WelderixWriteBtn.IsEnabled  = true;
 				this.WelderixCancelBtn.IsEnabled = true;
 				this.WelderixDeleteBtn.IsEnabled = false;
+				if (this.fiChitEdit == 2) {
+					this.ChtDateDpk.IsEnabled   = false;
+				}
+				ftEnableAllButton();
 				return;
 			}
 

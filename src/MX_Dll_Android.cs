@@ -39,8 +39,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_registry.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(RegKey ?? "") + "&ho=" + Str.gsIStr(iSel, 0, 0) + "&hs=0";
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -127,8 +126,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_registry.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(RegKey ?? "") + "&ho=" + Str.gsIStr(iSel, 0, 0) + "&hs=1";
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -215,8 +213,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_registry.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(RegKey ?? "") + "&ho=" + Str.gsIStr(iSel, 0, 0) + "&hs=2";
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -295,8 +292,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_registryup.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(RegKey ?? "") + "&ho=" + Str.gsIStr(iSel, 0, 0) + "&hs=0" + "&ht=" + Str.gsIStr(RegVal, 0, 0);
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -336,8 +332,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_registryup.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(RegKey ?? "") + "&ho=" + Str.gsIStr(iSel, 0, 0) + "&hs=1" + "&ht=" + Uri.EscapeDataString(RegVal ?? "");
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -377,8 +372,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_registryup.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(RegKey ?? "") + "&ho=" + Str.gsIStr(iSel, 0, 0) + "&hs=2" + "&ht=" + Uri.EscapeDataString(RegVal ?? "");
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -426,8 +420,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_environment.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(EnvKey ?? "") + "&hi=" + Uri.EscapeDataString(EnvID ?? "") + "&hs=0";
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -514,8 +507,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_environment.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(EnvKey ?? "") + "&hi=" + Uri.EscapeDataString(EnvID ?? "") + "&hs=1";
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -602,8 +594,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_environment.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(EnvKey ?? "") + "&hi=" + Uri.EscapeDataString(EnvID ?? "") + "&hs=2";
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -682,8 +673,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_environmentup.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(EnvKey ?? "") + "&hi=" + Uri.EscapeDataString(EnvID ?? "") + "&hs=0" + "&ht=" + Str.gsIStr(EnvVal, 0, 0);
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -723,8 +713,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_environmentup.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(EnvKey ?? "") + "&hi=" + Uri.EscapeDataString(EnvID ?? "") + "&hs=1" + "&ht=" + Uri.EscapeDataString(EnvVal ?? "");
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;
@@ -763,8 +752,7 @@ namespace BraveTo
             httpClient = new HttpClient();
 
             InpStr = "http://api.example/mdoadr_environmentup.php" + "?" + Com.GsConnect + "&hk=" + Uri.EscapeDataString(EnvKey ?? "") + "&hi=" + Uri.EscapeDataString(EnvID ?? "") + "&hs=2" + "&ht=" + Uri.EscapeDataString(EnvVal ?? "");
-            HttpResponseMessage GetWebResponse = httpClient.GetAsync(InpStr).Result;
-            byte[] bytes = GetWebResponse.Content.ReadAsByteArrayAsync().Result;
+            byte[] bytes = Tec.gtHttpGetBytes(httpClient, InpStr);
             InStr = Tec.gtByteToKsString(bytes);
 
             ST = InStr;

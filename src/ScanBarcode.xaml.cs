@@ -87,11 +87,14 @@ public partial class ScanBarcode : ContentPage
                         ftScanView_DisEnable();
                         ftFormClose();
                     }
+                    else
+                    {
+                        fiBarDetect = 0;
+                    }
                 }
             });
-            // The guard is cleared as soon as the work is queued, so it holds only while this
-            // handler runs; a later detection event can queue another read before the page closes.
-            fiBarDetect = 0;
+            // The guard stays set until the queued read has run, so later detection events queue
+            // nothing before the page closes.
         }
     }
     //--------------------------------------------------------------

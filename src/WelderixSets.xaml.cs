@@ -154,9 +154,10 @@ public partial class WelderixSets : ContentPage
 
     private async void WelderixEnterBtn_Clicked( object sender, EventArgs e )
 	{
-        // Disabling the button stops a second tap from saving twice or popping the modal stack a
+        // Disabling the buttons stops a second tap from saving twice or popping the modal stack a
         // second time while the pop is still running.
         WelderixEnterBtn.IsEnabled = false;
+        WelderixExitBtn.IsEnabled = false;
 
         // The flag is cleared before the page closes, so the next instance of this page loads the
         // settings again.
@@ -176,6 +177,8 @@ public partial class WelderixSets : ContentPage
 	{
         // Cancel clears the flag the same way but never writes, so changes made on this page are
         // dropped.
+        WelderixEnterBtn.IsEnabled = false;
+        WelderixExitBtn.IsEnabled = false;
         Com.GiFrmMainSets = 0;
 
         await Navigation.PopModalAsync();

@@ -18,10 +18,12 @@ public class BarScanTests
 
     int Lines() => phone.View<ListView>("ListView1").ItemsSource.Cast<object>().Count();
 
+    // The camera reads the code, then another one beside it in a later frame.
     void Camera(string code)
     {
         phone.Tap("BarScanBtn");
-        phone.Scan(code);
+        var camera = phone.TopPage.GetVisualTreeDescendants().OfType<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>().Single();
+        phone.Dispatcher.Run(() => { camera.Detect(code); camera.Detect("1234567890128"); });
         phone.Tap("BarInputOkBtn");
     }
 

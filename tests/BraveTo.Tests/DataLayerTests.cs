@@ -167,5 +167,24 @@ public class DataLayerTests
         Assert.StartsWith("수신오류[mdoadr_execute.php]", Com.GsHttpErrMessage);
         Assert.Equal(Com.GsHttpErrMessage, phone.Alerts[alerts].Message);
         phone.Alerts[alerts].SetResult(true);
+
+        // The server can't be reached: the same alerts, no exception.
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        var proxy = HttpClient.DefaultProxy;
+        HttpClient.DefaultProxy = new System.Net.WebProxy("http://" + listener.LocalEndpoint);
+        listener.Stop();
+        try
+        {
+            phone.Dispatcher.Run(() => Reg.goGetRegistry("WelderixTestCount", 1));
+            Assert.Equal("수신오류[oGetRegistry] !", phone.Alerts[alerts + 1].Message);
+            phone.Dispatcher.Run(() => Dfn.gtReadPsnCode(1));
+            Assert.Equal((0m, "수신오류[mdoadr_select.php] ! "), (Dfn.GcCdePsnKey, phone.Alerts[alerts + 2].Message));
+        }
+        finally
+        {
+            HttpClient.DefaultProxy = proxy;
+            foreach (var alert in phone.Alerts.Where(a => !a.Result.Task.IsCompleted)) alert.SetResult(true);
+        }
     }
 }

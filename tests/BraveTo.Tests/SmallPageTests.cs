@@ -98,7 +98,8 @@ public class SmallPageTests
     {
         Com.GsScanBarcodeCall = "JmnChit";
         phone.Open(new ScanBarcode());
-        phone.Dispatcher.Run(() => phone.View<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>("ScanView").Detect("8801043014816"));
+        var camera = phone.View<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>("ScanView");
+        phone.Dispatcher.Run(() => { camera.Detect("8801043014816"); camera.Detect("88012345"); });   // a later frame sees another code
 
         Assert.Equal("8801043014816", Com.GsScanBarcode);
         Assert.IsNotType<ScanBarcode>(phone.TopPage);
