@@ -175,10 +175,11 @@ public partial class WelderixSets : ContentPage
 
     private async void WelderixExitBtn_Clicked( object sender, EventArgs e )
 	{
-        // Cancel clears the flag the same way but never writes, so changes made on this page are
-        // dropped.
         WelderixEnterBtn.IsEnabled = false;
         WelderixExitBtn.IsEnabled = false;
+
+        // Cancel clears the flag the same way but never writes, so changes made on this page are
+        // dropped.
         Com.GiFrmMainSets = 0;
 
         await Navigation.PopModalAsync();
